@@ -1,0 +1,9 @@
+public enum GADInAppResolution {
+	/// <summary>
+	/// RESOLUTION_SUCCESS is 0, so an unset value reads as success.
+	/// </summary>
+	RESOLUTION_SUCCESS,
+	RESOLUTION_FAILURE,
+	RESOLUTION_INVALID_PRODUCT,
+	RESOLUTION_CANCELLED
+}

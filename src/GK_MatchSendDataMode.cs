@@ -1,0 +1,7 @@
+public enum GK_MatchSendDataMode {
+	/// <summary>
+	/// RELIABLE is 0 and therefore the default mode.
+	/// </summary>
+	RELIABLE,
+	UNRELIABLE
+}

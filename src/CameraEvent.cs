@@ -35,9 +35,9 @@ public class CameraEvent : MonoBehaviour {
 
 	void StartCameraEvent() {
 
-			// OpenEye turns the camera toward the player for two seconds with shake off, then
+			// The Start state (the opening look) turns the camera toward the player for two seconds with shake off, then
 			// switches to PlayNow.
-			if (cameraEvent == CameraEventState.OpenEye) {
+			if (cameraEvent == CameraEventState.Start) {
 			MainCameraObj.GetComponent<SheakCamera> ().enabled = false;
 				timer += Time.deltaTime;
 				if (timer <=2) {
@@ -67,7 +67,7 @@ public class CameraEvent : MonoBehaviour {
 				FindFlag = true;
 			}
 					timer += Time.deltaTime;
-					// timer is shared with OpenEye and reset at the end of each event, so the
+					// timer is shared with the Start state and reset at the end of each event, so the
 					// events must not overlap.
 					if (timer <=1.5f) {
 						cameraObj[0].transform.rotation = Quaternion.Slerp (cameraObj[0].transform.rotation,Quaternion.LookRotation(PlayerObj.transform.position - cameraObj [0].transform.position),0.1f);

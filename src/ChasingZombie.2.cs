@@ -5,7 +5,7 @@ using System.Collections;
 /// Runs the chaser's intro, then keeps it trailing backDistance units behind the player along the
 /// player's forward axis.
 /// </summary>
-public class ChasingZombie : MonoBehaviour {
+public partial class ChasingZombie : MonoBehaviour {
 	
 	[SerializeField]
 	private Vector3 newAngle;
@@ -23,7 +23,6 @@ public class ChasingZombie : MonoBehaviour {
 	[SerializeField]
 	private HudManagerScript hud;
 	
-	private GameHandler mainScript;
 	[SerializeField]
 	private float speed = 1;
 	
@@ -34,7 +33,6 @@ public class ChasingZombie : MonoBehaviour {
 	public float backDistance;
 	private float timer;
 
-	public bool isZombieVisible;
 	public bool hit = false;
 
 	public bool SoundFlag = false;
@@ -47,7 +45,7 @@ public class ChasingZombie : MonoBehaviour {
 	
 	private TitleAnimeEvent titleAni;
 
-	void Start () {
+	void ChaseStart () {
 		moveFlag[0] = false;
 		moveFlag[1] = false;
 		moveFlag[2] = false;
@@ -65,7 +63,7 @@ public class ChasingZombie : MonoBehaviour {
 		offset = player.transform.position - transform.position;
 	}
 	
-	void Update () {
+	void ChaseUpdate () {
 		
 		
 		if(titleAni.popFlag)
@@ -193,7 +191,7 @@ public class ChasingZombie : MonoBehaviour {
 	    isZombieVisible = false;
 	}
 
-	public void MoveZombie()
+	public void ChaseMoveZombie()
 	{
 		hit = true;
 		StartCoroutine(ChangeVelocity());

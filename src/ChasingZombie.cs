@@ -6,7 +6,7 @@ using System.Collections;
 /// The chaser shown after a first hit. It returns to IdlePos after 2 s unless the game is over, and
 /// it shows a rock marker trailing the player.
 /// </summary>
-public class ChasingZombie : MonoBehaviour 
+public partial class ChasingZombie : MonoBehaviour 
 {
 
 	Vector3 maxPos;
@@ -22,6 +22,7 @@ public class ChasingZombie : MonoBehaviour
 	float RockDis;
 	void Start () 
 	{
+		ChaseStart();
 		mainScript =  GameObject.Find("GameManager").GetComponent<GameHandler>();
 		controller = GetComponent<CharacterController>();
 		drumMob.SetActive(false);
@@ -35,6 +36,7 @@ public class ChasingZombie : MonoBehaviour
 	
 	void Update () 
 	{
+		ChaseUpdate();
 		// Looks up the player by tag every frame. The marker catches up slowly when the player is
 		// 50 or more units away, faster when near, and is hidden once within 1 unit or past the
 		// player in X.
@@ -61,6 +63,7 @@ public class ChasingZombie : MonoBehaviour
 	/// </summary>
 	public void MoveZombie()
 	{
+		ChaseMoveZombie();
 		if(!isZombieVisible)
 		{
 			drumMob.SetActive(true);

@@ -1,0 +1,337 @@
+// Stand-in for Unity's object model (Object, GameObject, Component, Behaviour, MonoBehaviour,
+// Transform and the inspector attributes), written from what the game's scripts call. The frame
+// loop that drives it is in Engine.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+
+	public enum Space { World, Self }
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum HideFlags { None, HideAndDontSave = 61 }
+
+	public class Object
+	{
+		[NonSerialized] internal bool destroyed;
+		[NonSerialized] string _name;
+		public virtual string name { get => _name; set => _name = value; }
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = a is null || a.destroyed, bn = b is null || b.destroyed;
+			if (an || bn) return an && bn;
+			return ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) => !(a == b);
+		public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
+		public override bool Equals(object o) => o is Object u ? this == u : o is null && this == null;
+		public override int GetHashCode() => GetInstanceID();
+		public override string ToString() => name;
+
+		public static void Destroy(Object obj) => Destroy(obj, 0);
+		public static void Destroy(Object obj, float t)
+		{
+			if (obj) Engine.ScheduleDestroy(obj, Time.time + t);
+		}
+		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
+		public static void DontDestroyOnLoad(Object obj)
+		{
+			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+		}
+
+		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
+		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
+
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			var found = Engine.ActiveComponents().Where(type.IsInstanceOfType).Cast<Object>().ToList();
+			if (type == typeof(GameObject) || type.IsAssignableFrom(typeof(GameObject)))
+				found.AddRange(Engine.SceneObjects().Where(g => g.activeInHierarchy));
+			Array result = Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
+			return (Object[])result;
+		}
+		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
+		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+	}
+
+	public sealed class GameObject : Object
+	{
+		[NonSerialized] internal readonly List<Component> components = new List<Component>();
+		[NonSerialized] internal bool isPrefab, keepOnLoad;
+		[NonSerialized] bool _active = true;
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, false) { }
+		internal GameObject(string name, bool prefab)
+		{
+			this.name = name;
+			isPrefab = prefab;
+			var t = new Transform();
+			t.gameObject = this;
+			components.Add(t);
+			Engine.Register(this);
+		}
+
+		public Transform transform => (Transform)components[0];
+		public GameObject gameObject => this;
+		public bool activeSelf => _active;
+		public bool activeInHierarchy => !destroyed && _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool active { get => activeInHierarchy; set => SetActive(value); }
+
+		public void SetActive(bool value)
+		{
+			if (_active == value) return;
+			bool was = activeInHierarchy;
+			_active = value;
+			Engine.ActivationChanged(this, was);
+		}
+
+		public bool CompareTag(string t) => tag == t;
+
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		public Component AddComponent(Type type)
+		{
+			var c = Engine.Attach(this, type);
+			Engine.ComponentAdded(c);
+			return c;
+		}
+
+		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
+		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			var list = new List<T>();
+			void Walk(GameObject g)
+			{
+				if (!includeInactive && !g.activeInHierarchy) return;
+				list.AddRange(g.GetComponents<T>());
+				foreach (Transform c in g.transform) Walk(c.gameObject);
+			}
+			Walk(this);
+			return list.ToArray();
+		}
+
+		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (var c in components.ToArray())
+				if (c is MonoBehaviour mb && !c.destroyed)
+					received |= Engine.Call(mb, methodName, value, true);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError($"SendMessage {methodName} has no receiver!");
+		}
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			foreach (var mb in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(mb, methodName, value, true);
+		}
+
+		public static GameObject Find(string name) => Engine.Find(name);
+		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+		public static GameObject FindGameObjectWithTag(string tag) =>
+			Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+		public static GameObject[] FindGameObjectsWithTag(string tag) =>
+			Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+	}
+
+	public class Component : Object
+	{
+		[NonSerialized] internal GameObject _gameObject;
+		public GameObject gameObject { get => _gameObject; internal set => _gameObject = value; }
+		public Transform transform => _gameObject?.transform;
+		public override string name { get => _gameObject?.name; set { if (_gameObject != null) _gameObject.name = value; } }
+		public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
+		public bool CompareTag(string t) => _gameObject.tag == t;
+		public Component GetComponent(Type type) => _gameObject.GetComponent(type);
+		public T GetComponent<T>() => _gameObject.GetComponent<T>();
+		public Component GetComponent(string type) => _gameObject.GetComponent(type);
+		public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
+		public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
+		public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
+		public void SendMessage(string methodName, object value) => _gameObject.SendMessage(methodName, value);
+		public void SendMessage(string methodName, object value, SendMessageOptions options) => _gameObject.SendMessage(methodName, value, options);
+		public void BroadcastMessage(string methodName, object value = null) => _gameObject.BroadcastMessage(methodName, value);
+
+		// Shorthand properties of Unity 4's Component.
+		public Renderer renderer => GetComponent<Renderer>();
+		public Collider collider => GetComponent<Collider>();
+		public Rigidbody rigidbody => GetComponent<Rigidbody>();
+		public Animation animation => GetComponent<Animation>();
+		public AudioSource audio => GetComponent<AudioSource>();
+		public Camera camera => GetComponent<Camera>();
+	}
+
+	public class Behaviour : Component
+	{
+		[NonSerialized] internal bool _enabled = true;
+		public bool enabled
+		{
+			get => _enabled;
+			set
+			{
+				if (_enabled == value) return;
+				_enabled = value;
+				Engine.EnabledChanged(this);
+			}
+		}
+		public bool isActiveAndEnabled => _enabled && gameObject != null && gameObject.activeInHierarchy;
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		[NonSerialized] internal bool awoken, started;
+		public bool useGUILayout = true;
+
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1);
+			if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
+			var e = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
+			return Engine.StartCoroutine(this, e, methodName);
+		}
+		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.Root == routine);
+		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.MethodName == methodName);
+		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
+		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
+
+		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
+		public void CancelInvoke() => Engine.CancelInvoke(this, null);
+		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+
+		public static void print(object message) => Debug.Log(message);
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		[NonSerialized] internal Transform _parent;
+		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
+		public Vector3 localPosition;
+		public Quaternion localRotation = Quaternion.identity;
+		public Vector3 localScale = Vector3.one;
+
+		public Transform parent { get => _parent; set => SetParent(value, true); }
+		public void SetParent(Transform p) => SetParent(p, true);
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			Vector3 pos = position; Quaternion rot = rotation;
+			bool was = gameObject.activeInHierarchy;
+			_parent?.children.Remove(this);
+			_parent = p;
+			p?.children.Add(this);
+			if (p != null && p.gameObject.isPrefab) Engine.MakePrefab(gameObject);
+			if (worldPositionStays) { position = pos; rotation = rot; }
+			if (was != gameObject.activeInHierarchy) Engine.ActivationChanged(gameObject, was);
+		}
+		public Transform root => _parent == null ? this : _parent.root;
+		public int childCount => children.Count;
+		public Transform GetChild(int index) => children[index];
+		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+		public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null, true); }
+
+		public Transform Find(string path)
+		{
+			Transform t = this;
+			foreach (var part in path.Split('/'))
+			{
+				t = t.children.FirstOrDefault(c => c.gameObject.name == part);
+				if (t == null) return null;
+			}
+			return t;
+		}
+		public Transform FindChild(string path) => Find(path);
+		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
+
+		public Vector3 position
+		{
+			get => _parent == null ? localPosition : _parent.TransformPoint(localPosition);
+			set => localPosition = _parent == null ? value : _parent.InverseTransformPoint(value);
+		}
+		public Quaternion rotation
+		{
+			get => _parent == null ? localRotation : _parent.rotation * localRotation;
+			set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+		}
+		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
+
+		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.LookRotation(Vector3.Cross(value, Vector3.up)); }
+		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.LookRotation(Vector3.Cross(Vector3.right, value), value); }
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			Vector3 v = localPosition + localRotation * Vector3.Scale(localScale, p);
+			return _parent == null ? v : _parent.TransformPoint(v);
+		}
+		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			if (_parent != null) p = _parent.InverseTransformPoint(p);
+			Vector3 v = Quaternion.Inverse(localRotation) * (p - localPosition);
+			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
+		}
+		static float Div(float a, float b) => b == 0 ? 0 : a / b;
+		public Vector3 TransformDirection(Vector3 d) => rotation * d;
+		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+
+		public void Translate(Vector3 v) => Translate(v, Space.Self);
+		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
+		public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
+		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
+		public void Translate(Vector3 v, Transform relativeTo) => position += relativeTo != null ? relativeTo.rotation * v : v;
+
+		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
+		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
+		public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
+		public void Rotate(Vector3 euler, Space space)
+		{
+			Quaternion q = Quaternion.Euler(euler);
+			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
+		}
+		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
+		public void Rotate(Vector3 axis, float angle, Space space)
+		{
+			if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+		}
+		public void RotateAround(Vector3 point, Vector3 axis, float angle)
+		{
+			Quaternion q = Quaternion.AngleAxis(angle, axis);
+			position = point + q * (position - point);
+			rotation = q * rotation;
+		}
+		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+		public void LookAt(Vector3 target) => LookAt(target, Vector3.up);
+		public void LookAt(Vector3 target, Vector3 up) => rotation = Quaternion.LookRotation(target - position, up);
+	}
+}

@@ -10,6 +10,9 @@ public static partial class Scenes
 		Engine.Scenes.Clear();
 		Engine.Scenes.Add(("splash", Splash));
 		Engine.Scenes.Add(("templeRun", MainScene));
+		Engine.Scenes.Add(("hardMode", HardModeScene));
+		Engine.Scenes.Add(("loader", Loader));
+		Engine.Scenes.Add(("viewer", Viewer));
 	}
 
 	static GameObject Make(string name, Transform parent = null)
@@ -18,6 +21,9 @@ public static partial class Scenes
 		if (parent != null) go.transform.SetParent(parent, false);
 		return go;
 	}
+
+	/// <summary>The scene object so named, active or not (builders use it to wire each other's parts).</summary>
+	static GameObject Named(string name) => System.Linq.Enumerable.FirstOrDefault(Engine.SceneObjects(), g => g.name == name);
 
 	static Texture2D Blank(string name) => new Texture2D(1, 1) { name = name };
 
@@ -30,11 +36,24 @@ public static partial class Scenes
 		splash.tex = new[] { Blank("splash_logo"), Blank("splash_title") };
 	}
 
+	/// <summary>Build index 2: the main scene in hard mode.</summary>
+	static void HardModeScene()
+	{
+		MainScene();
+	}
+
+	/// <summary>The loader: Sceneload loads build index 1 after a second.</summary>
+	static void Loader()
+	{
+		Make("Loader").AddComponent<Sceneload>();
+	}
+
 	/// <summary>Build index 1, loaded as "templeRun": the menu and the runner's world.</summary>
 	static void MainScene()
 	{
 		var camera = Make("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
+		Online(null);
 	}
 }

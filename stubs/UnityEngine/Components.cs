@@ -92,17 +92,6 @@ namespace UnityEngine
 	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
-	public class Texture2D : Texture
-	{
-		Color[] pixels = { Color.clear };
-		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-		public void Apply() { }
-		public bool LoadImage(byte[] data) => false;
-	}
-
 	public class RenderTexture : Texture { }
 
 	public class Sprite : Object { }
@@ -146,19 +135,12 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public static class Graphics
-	{
-		public static void Blit(Texture source, RenderTexture dest) { }
-		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-	}
-
-	public class Camera : Behaviour
+	public partial class Camera : Behaviour
 	{
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
-		public Vector3 WorldToScreenPoint(Vector3 p) => p;
 		internal static void StepVisibility() { }
 	}
 
@@ -232,39 +214,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-	}
-
-	public static class GUI
-	{
-		public static Color color = Color.white;
-		public static int depth;
-		internal static void Reset() { color = Color.white; depth = 0; }
-		internal static void BeginFrame() { }
-		public static void DrawTexture(Rect position, Texture image) { }
-		public static void Label(Rect position, string text) { }
-		public static bool Button(Rect position, string text) => false;
-	}
-
-	// ---- network ---------------------------------------------------------------------
-
-	public class WWWForm
-	{
-		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-		public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value));
-		public void AddField(string name, int value) => AddField(name, value.ToString());
-	}
-
-	public class WWW : IDisposable
-	{
-		public string url { get; }
-		public bool isDone { get; protected set; }
-		public string error { get; protected set; }
-		public string text => bytes == null ? "" : Encoding.UTF8.GetString(bytes);
-		public byte[] bytes { get; protected set; }
-		public WWW(string url) { this.url = url; isDone = true; error = "unreachable"; }
-		public WWW(string url, WWWForm form) : this(url) { }
-		public static string EscapeURL(string s) => Uri.EscapeDataString(s).Replace("%20", "+");
-		public void Dispose() { }
 	}
 
 	// ---- the Android bridge (nothing to call here) ------------------------------------

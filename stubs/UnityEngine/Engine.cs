@@ -225,6 +225,7 @@ namespace UnityEngine
 			Camera.StepVisibility();
 			GUI.BeginFrame();
 			Broadcast("OnGUI");
+			Camera.RenderFrame();
 			StepCoroutines(true);
 			StepDestroys();
 			PlayerPrefs.SaveIfChanged();

@@ -140,7 +140,7 @@ namespace UnityEngine
 			}
 			set { this = Euler(value); }
 		}
-		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return a >= 359.9995f ? 0 : a; }
+		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return a >= 359.9995f || a == 0 ? 0 : a; }
 
 		static Quaternion Normalized(Quaternion q)
 		{

@@ -80,6 +80,7 @@ public static class Commands
 					UISlider s when s.enabled => $"slider {s.sliderValue:F2}",
 					UITexture t when t.enabled => $"texture {t.mainTexture?.name ?? "none"}",
 					TextMesh m => $"text \"{m.text}\"",
+					TweenPosition _ => $"at ({go.transform.localPosition.x:F2}, {go.transform.localPosition.y:F2}, {go.transform.localPosition.z:F2})",
 					Renderer r when r.enabled && r.isVisible => $"seen at {go.transform.position}",
 					_ => null,
 				};

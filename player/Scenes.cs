@@ -48,12 +48,4 @@ public static partial class Scenes
 		Make("Loader").AddComponent<Sceneload>();
 	}
 
-	/// <summary>Build index 1, loaded as "templeRun": the menu and the runner's world.</summary>
-	static void MainScene()
-	{
-		var camera = Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		Online(null);
-	}
 }

@@ -107,7 +107,8 @@ namespace DG.Tweening
 		}
 	}
 
-	// The updater: created on first use, kept across scene loads, and made again if it was destroyed.
+	// The updater: created on first use, kept across scene loads, and made again (dropping the old
+	// tweens) if it was destroyed or is no longer in the scene (the engine stand-in's Reset).
 	internal class TweenUpdater : MonoBehaviour
 	{
 		static TweenUpdater instance;
@@ -115,8 +116,9 @@ namespace DG.Tweening
 
 		internal static void Add (Tween tween)
 		{
-			if (instance == null)
+			if (instance == null || GameObject.Find("[DOTween]") != instance.gameObject)
 			{
+				tweens.Clear();
 				GameObject go = new GameObject("[DOTween]");
 				go.hideFlags = HideFlags.HideAndDontSave;
 				instance = go.AddComponent<TweenUpdater>();

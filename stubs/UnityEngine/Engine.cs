@@ -30,6 +30,7 @@ namespace UnityEngine
 		/// <summary>Clears the whole runtime, as a fresh start of the player (tests use it).</summary>
 		public static void Reset()
 		{
+			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			pendingLevel = null; loadedLevel = -1; loading = false; QuitRequested = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Random.Reseed(); Physics.Reset(); GUI.Reset();

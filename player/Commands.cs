@@ -80,6 +80,8 @@ public static class Commands
 					UISlider s when s.enabled => $"slider {s.sliderValue:F2}",
 					UITexture t when t.enabled => $"texture {t.mainTexture?.name ?? "none"}",
 					TextMesh m => $"text \"{m.text}\"",
+					PlayerMovement p => $"runner at {go.transform.position}, lane {p.playerLane}",
+					Animation a when a.Playing != null => $"animation {a.Playing}",
 					TweenPosition _ => $"at ({go.transform.localPosition.x:F2}, {go.transform.localPosition.y:F2}, {go.transform.localPosition.z:F2})",
 					Renderer r when r.enabled && r.isVisible => $"seen at {go.transform.position}",
 					_ => null,

@@ -134,6 +134,8 @@ public static partial class Scenes
 	static GameObject Zombie()
 	{
 		var zombie = Box("Zombie", null, Vector3.zero, new Vector3(2, 3, 2), false, "Zombie");
+		zombie.GetComponent<BoxCollider>().center = new Vector3(0, 1.5f, 0);
+		zombie.AddComponent<MeshRenderer>();
 		zombie.AddComponent<Rigidbody>();
 		var tex = zombie.AddComponent<SetZombieTex>();
 		tex.zombieModel = Make("ZombieModel", zombie.transform);

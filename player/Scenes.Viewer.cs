@@ -8,23 +8,22 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>Host-side readout, not a game script: writes into its TextMesh what a player would see
-	/// of the object (the clips playing, the camera's rect, the equipment, or where it is and how it is
-	/// turned), so that `show` prints it.</summary>
+	/// of the object (the camera's rect, the equipment, or where it is and how it is turned), so that
+	/// `show` prints it.</summary>
 	class Readout : MonoBehaviour
 	{
 		void LateUpdate ()
 		{
 			GetComponent<TextMesh>().text =
-				GetComponent<Animation>() is Animation anim ? "playing " + string.Join(", ", anim.Cast<AnimationState>().Where(s => anim.IsPlaying(s.name)).Select(s => s.name))
-				: GetComponent<Camera>() is Camera cam ? $"rect {cam.rect}, orthographicSize {cam.orthographicSize:F2}"
+				GetComponent<Camera>() is Camera cam ? $"rect {cam.rect}, orthographicSize {cam.orthographicSize:F2}"
 				: GetComponent<InvEquipment>() is InvEquipment eq ? "equipped " + string.Join(", ", eq.equippedItems.Where(i => i != null).Select(i => $"{i.baseItem.name} {i.quality} level {i.itemLevel}"))
 				: $"at {transform.position}, turned {transform.eulerAngles}";
 		}
 	}
 
-	static GameObject Shown(string name, Vector3 position, Transform parent = null)
+	static GameObject Shown(string name, Vector3 position)
 	{
-		var go = Make(name, parent);
+		var go = Make(name);
 		go.transform.position = position;
 		go.AddComponent<TextMesh>();
 		go.AddComponent<Readout>();
@@ -43,7 +42,7 @@ public static partial class Scenes
 
 		// TargetRotation: the model it turns, and the character under it that plays the clips.
 		var model = Shown("Model", Vector3.zero);
-		var character = Shown("Character", Vector3.zero, model.transform);
+		var character = Make("Character", model.transform);
 		var animation = character.AddComponent<Animation>();
 		animation.clips = new[] { "Idle", "Idle02", "Walk", "Run", "Jump", "Attack", "Skill", "Attacked", "Down" }
 			.Select(n => new AnimationClip { name = n, length = 1 }).ToArray();
@@ -82,9 +81,11 @@ public static partial class Scenes
 		equip.itemIDs = new[] { 0, 1, 2, 7 };
 
 		// UIViewport: an orthographic camera fitted to two corners as the main camera sees them.
-		var viewport = Shown("Viewport Camera", new Vector3(0, 20, 0));
+		var viewport = Make("Viewport Camera");
 		viewport.AddComponent<Camera>().orthographic = true;
 		var fit = viewport.AddComponent<UIViewport>();
+		viewport.AddComponent<TextMesh>();
+		viewport.AddComponent<Readout>();
 		fit.sourceCamera = mainCamera;
 		fit.topLeft = Make("TopLeft").transform;
 		fit.topLeft.position = new Vector3(-2, 3, 0);

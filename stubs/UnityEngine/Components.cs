@@ -9,71 +9,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	// ---- physics ---------------------------------------------------------------------
-
-	public static class Physics
-	{
-		internal static void Reset() { }
-		internal static void Step() { }
-	}
-
-	public class Collider : Component
-	{
-		public bool isTrigger;
-		public bool enabled = true;
-		public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
-	}
-
-	public class BoxCollider : Collider
-	{
-		public Vector3 center;
-		public Vector3 size = Vector3.one;
-	}
-
-	public class BoxCollider2D : Component
-	{
-		public bool enabled = true;
-		public bool isTrigger;
-		public Vector2 size = Vector2.one;
-	}
-
-	public class CharacterController : Collider
-	{
-		public float height = 2, radius = 0.5f;
-		public Vector3 center;
-		public bool isGrounded { get; internal set; }
-		public CollisionFlags Move(Vector3 motion)
-		{
-			transform.position += motion;
-			return CollisionFlags.None;
-		}
-	}
-
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true;
-		public float mass = 1;
-		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-		public void AddForce(Vector3 force, ForceMode mode) { }
-		public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
-		public void AddTorque(Vector3 torque, ForceMode mode) { }
-	}
-
-	public class ControllerColliderHit
-	{
-		public CharacterController controller { get; internal set; }
-		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
-		public Vector3 moveDirection { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
-	}
-
 	// ---- rendering -------------------------------------------------------------------
 
 	public class Shader : Object
@@ -137,11 +72,11 @@ namespace UnityEngine
 
 	public partial class Camera : Behaviour
 	{
+		public float depth;
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
-		internal static void StepVisibility() { }
 	}
 
 	// ---- animation and audio ---------------------------------------------------------
@@ -153,39 +88,6 @@ namespace UnityEngine
 	{
 		public float length;
 		public WrapMode wrapMode;
-	}
-
-	public class AnimationState
-	{
-		public AnimationClip clip;
-		public string name => clip.name;
-		public float speed = 1, time;
-		public float length => clip.length;
-		public WrapMode wrapMode;
-		public bool enabled;
-	}
-
-	public class Animation : Behaviour, IEnumerable
-	{
-		public AnimationClip clip;
-		public AnimationClip[] clips = new AnimationClip[0];
-		public WrapMode wrapMode;
-		public bool playAutomatically = true;
-		[NonSerialized] Dictionary<string, AnimationState> states;
-		Dictionary<string, AnimationState> States => states ??= clips.Where(c => c != null)
-			.ToDictionary(c => c.name, c => new AnimationState { clip = c, wrapMode = c.wrapMode });
-		public AnimationState this[string name] => States.TryGetValue(name, out var s) ? s : null;
-		public IEnumerator GetEnumerator() => States.Values.GetEnumerator();
-		public AnimationClip GetClip(string name) => this[name]?.clip;
-		public bool Play() => clip != null && Play(clip.name);
-		public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
-		public bool Play(string name, PlayMode mode) => this[name] != null;
-		public void CrossFade(string name) { }
-		public void CrossFade(string name, float fadeLength) { }
-		public bool IsPlaying(string name) => false;
-		public bool isPlaying => false;
-		public void Stop() { }
-		public void Stop(string name) { }
 	}
 
 	public class AudioClip : Object

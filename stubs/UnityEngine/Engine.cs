@@ -221,6 +221,7 @@ namespace UnityEngine
 			Broadcast("Update");
 			StepCoroutines(false);
 			StepInvokes();
+			Animation.StepAll();
 			Physics.Step();
 			Broadcast("LateUpdate");
 			Camera.StepVisibility();

@@ -82,6 +82,8 @@ public static class Commands
 					TextMesh m => $"text \"{m.text}\"",
 					PlayerMovement p => $"runner at {go.transform.position}, lane {p.playerLane}",
 					Animation a when a.Playing != null => $"animation {a.Playing}",
+					ChasingZombie _ => $"chaser at {go.transform.position}",
+					Camera cam when cam.enabled && go.CompareTag("MainCamera") => $"camera at {go.transform.position}",
 					TweenPosition _ => $"at ({go.transform.localPosition.x:F2}, {go.transform.localPosition.y:F2}, {go.transform.localPosition.z:F2})",
 					Renderer r when r.enabled && r.isVisible => $"seen at {go.transform.position}",
 					_ => null,

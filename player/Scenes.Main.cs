@@ -128,6 +128,7 @@ public static partial class Scenes
 		Set(move, "targetPos", lanes);
 		Set(move, "LooktargetPos", looks);
 		Set(move, "EASING", 10f);
+		move.jumpHeight = 30;
 		Set(move, "PosObs", posObs);
 		Set(move, "poolCS", pool);
 		var obs = Make("obs");
@@ -159,7 +160,8 @@ public static partial class Scenes
 		go.position = new Vector3(0, 1, -40);
 		Set(title, "LookTarget", look);
 		Set(title, "GoTarget", go);
-		Set(title, "ImageObs", Panel("TitleImageObs", null, false));
+		Set(title, "ImageObs", Sprite<UISprite>("TitleImageObs", null, "title_run"));
+		Named("TitleImageObs").SetActive(false);
 
 		Make("Mag", player.transform).AddComponent<MeshRenderer>();
 

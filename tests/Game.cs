@@ -13,13 +13,17 @@ public sealed class Game : IDisposable
 	readonly StringWriter output = new StringWriter();
 	readonly string data = Path.Combine(Path.GetTempPath(), "zombierun-test-" + Guid.NewGuid().ToString("N"));
 
-	public Game(object scene, int seed = 1)
+	/// <summary>Starts the player at a scene; prefs sets PlayerPrefs first, as a returning player has them.</summary>
+	public Game(object scene, int seed = 1, Action prefs = null)
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA", data);
 		Environment.SetEnvironmentVariable("GAME_SEED", seed.ToString());
 		Host.Out = output;
 		Host.Online = true;
 		Engine.Reset();
+		HudManagerScript.retryFlag = HudManagerScript.hideFlag = false;
+		PlaceObstaclesScript.startFlag = PlaceObstaclesScript.finishTutorial = false;
+		prefs?.Invoke();
 		Scenes.Register();
 		Engine.LoadNow(scene);
 		Engine.Step();
@@ -34,6 +38,9 @@ public sealed class Game : IDisposable
 	}
 
 	public string Output => output.ToString();
+
+	/// <summary>A returning player: the tutorial done, steering by the mouse (Touch 1) or touches (0).</summary>
+	public static Action Returning(int touch = 1) => () => { PlayerPrefs.SetInt("TUTORIAL", 1); PlayerPrefs.SetInt("Touch", touch); };
 
 	public void Dispose()
 	{

@@ -1,0 +1,59 @@
+using UnityEngine;
+using Xunit;
+
+public class RunTests
+{
+	static Transform Runner => GameObject.Find("Main Player").transform;
+	static PlayerMovement Movement => GameObject.Find("Main Player").GetComponent<PlayerMovement>();
+
+	[Fact]
+	public void PlayRunsTheTitleInThenTheRunStarts()
+	{
+		using var game = new Game(1, prefs: Game.Returning());
+		string start = game.Run("click PlayButton", "wait 0.5", "show");
+		Assert.Contains("Flurry: event \"User Played With JOSEPH\"", start);
+		Assert.Contains("Sound dragon_roar", start);
+		Assert.Contains("TitleImageObs: sprite title_run", start);
+		Assert.DoesNotContain("Main_menuHUD", start);
+		Assert.Contains("Game_playHUD/ScoreText", start);
+		var state = GameObject.Find("GameManager").GetComponent<GameHandler>();
+		game.Run("wait 1");
+		Assert.Equal(GameState.GameReady, state.gameState);
+		Assert.Null(GameObject.Find("TitleImageObs"));
+		game.Run("wait 0.3");
+		Assert.Equal(GameState.GameRunning, state.gameState);
+		Assert.False(Runner.GetComponent<TitleAnimeEvent>().enabled);
+		float z = Runner.position.z;
+		string running = game.Run("wait 2", "show");
+		Assert.True(Runner.position.z > z + 100);
+		Assert.Contains("camera at (0.0, 12.0,", running);
+		var chaser = GameObject.Find("turtleDragon").transform.position;
+		Assert.InRange(Runner.position.z - chaser.z, 10, 70);
+		Assert.DoesNotContain("ScoreText: text \"0\"", running);
+	}
+
+	[Theory]
+	[InlineData(1, 27)]
+	[InlineData(0, 7)]
+	public void SwipesChangeLanesJumpAndRoll(int touch, int tooShort)
+	{
+		using var game = new Game(1, prefs: Game.Returning(touch));
+		game.Run("click PlayButton", "wait 2");
+		Assert.Contains("Sound right_move", game.Run("drag 500 900 700 900", "wait 0.4"));
+		Assert.Equal(2, Movement.playerLane);
+		Assert.InRange(Runner.position.x, 5.3f, 5.6f);
+		Assert.DoesNotContain("Sound", game.Run("drag 500 900 700 900", "wait 0.4"));
+		Assert.Equal(2, Movement.playerLane);
+		Assert.Contains("Sound left_move", game.Run("drag 700 900 500 900", "wait 0.4"));
+		Assert.Equal(1, Movement.playerLane);
+		game.Run($"drag 500 900 {500 + tooShort} 900", "wait 0.4");
+		Assert.Equal(1, Movement.playerLane);
+		Assert.Contains("Sound jump", game.Run("drag 500 900 500 1100", "wait 0.3"));
+		Assert.True(Runner.position.y > 3);
+		game.Run("wait 0.6");
+		Assert.Equal(1f, Runner.position.y, 1);
+		Assert.Contains("Sound jump", game.Run("key space"));
+		game.Run("wait 1", "drag 500 900 500 700", "wait 0.1");
+		Assert.Contains(Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing, new[] { "roll", "kick" });
+	}
+}

@@ -303,6 +303,7 @@ public static partial class Scenes
 		main.highScoreHud = Panel("HighScoreHUD", r, false);
 		main.RateDialogBox = Panel("RateDialogBox", r, false);
 		PlayHud(hud, game, score);
+		Shop(hud, score, store);
 		return root;
 	}
 

@@ -21,6 +21,7 @@ public static class Commands
 			case "key": Host.PressKey(Input.KeyFromName(w[1])); Engine.Step(); break;
 			case "click": Click(string.Join(" ", w.Skip(1))); break;
 			case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
+			case "center": Center(string.Join(" ", w.Skip(1))); break;
 			case "tap":
 				Pointer(new Vector2(Num(w[1]), Num(w[2])), TouchPhase.Began);
 				Pointer(new Vector2(Num(w[1]), Num(w[2])), TouchPhase.Ended);
@@ -51,7 +52,7 @@ public static class Commands
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) { Host.Print("No active object named " + name); return; }
-		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Engine.PendingInput = () => go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		Engine.Step();
 	}
 
@@ -59,7 +60,17 @@ public static class Commands
 	{
 		UILabel label = GameObject.Find(name)?.GetComponentInChildren<UILabel>();
 		if (label == null) { Host.Print("No input named " + name); return; }
-		label.text = text;
+		Engine.PendingInput = () => label.text = text;
+		Engine.Step();
+	}
+
+	/// <summary>Centres the named card in its carousel, as a drag of the carousel would.</summary>
+	static void Center(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		UICenterOnChild carousel = go?.transform.parent?.GetComponent<UICenterOnChild>();
+		if (carousel == null) { Host.Print("No carousel card named " + name); return; }
+		Engine.PendingInput = () => carousel.CenterOn(go.transform);
 		Engine.Step();
 	}
 
@@ -80,6 +91,7 @@ public static class Commands
 					UISlider s when s.enabled => $"slider {s.sliderValue:F2}",
 					UITexture t when t.enabled => $"texture {t.mainTexture?.name ?? "none"}",
 					TextMesh m => $"text \"{m.text}\"",
+					UnityEngine.UI.RawImage i when i.enabled && i.color.a > 0 => $"image {i.texture?.name} uv ({i.uvRect.x:F2}, {i.uvRect.y:F2})",
 					PlayerMovement p => $"runner at {go.transform.position}, lane {p.playerLane}",
 					Animation a when a.Playing != null => $"animation {a.Playing}",
 					ChasingZombie _ => $"chaser at {go.transform.position}",

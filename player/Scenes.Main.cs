@@ -167,9 +167,10 @@ public static partial class Scenes
 
 		// The chaser.
 		var dragon = Make("turtleDragon");
-		dragon.transform.position = new Vector3(0, 3.93f, -90);
+		dragon.transform.position = new Vector3(-100, 3.93f, -70);
 		var dragonController = dragon.AddComponent<CharacterController>();
 		dragonController.enabled = false;
+		dragon.AddComponent<SkinnedMeshRenderer>();
 		var chaser = dragon.AddComponent<ChasingZombie>();
 		var turn = dragon.AddComponent<testMove>();
 		turn.FlagNo = 0;

@@ -87,6 +87,9 @@ public static partial class Scenes
 			snap.transform.localRotation = heading;
 		}
 		Box("LCollider", t, new Vector3(0, 2, CornerApproach + HalfWidth + 0.5f), new Vector3(2 * HalfWidth, 10, 1), false, "LCollider");
+		var send = t.gameObject.AddComponent<SendPlayerPos>();
+		Set(send, "turnObs", new[] { t.Find("Lane02").gameObject, t.Find("Lane12").gameObject, t.Find("Lane22").gameObject });
+		Set(send, "cameraPosObs", Enumerable.Range(0, 3).Select(i => Make("CameraPos" + i, t).transform).ToArray());
 		var join = Make("JoinPoint", t);
 		join.transform.localPosition = new Vector3(side * (HalfWidth + CornerArm), 0, CornerApproach);
 		join.transform.localRotation = heading;

@@ -163,12 +163,15 @@ public class HCAnimatedBanner : MonoBehaviour {
 		// Only the Android link is applied; until it is set, the default Android store link is
 		// returned.
 		transitionLink = bannerDataList[index].transitionUrlAndroid;
-		StartCoroutine(AnimateBanner(index));
+		// The running animation is kept so that the StopCoroutine below stops it; a new
+		// AnimateBanner(index) would be another enumerator and stop nothing.
+		IEnumerator animation = AnimateBanner(index);
+		StartCoroutine(animation);
 
 		count = bannerDataList[index].waitForNextAnimSec;
 
 		yield return new WaitForSeconds((float)count);
-		StopCoroutine(AnimateBanner(index));
+		StopCoroutine(animation);
 
 		if(++index >= bannerDataList.Count){index = 0;}
 		PlayerPrefs.SetInt(HCCurrentIndex, index);

@@ -15,6 +15,9 @@ namespace UnityEngine
 		/// <summary>The build's scenes in build-index order, each with the code that builds it.</summary>
 		public static readonly List<(string Name, Action Build)> Scenes = new List<(string, Action)>();
 		public static bool QuitRequested { get; internal set; }
+		/// <summary>What the host's input does in the next frame, after Start and before Update
+		/// (where NGUI delivers its clicks).</summary>
+		public static Action PendingInput;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -208,20 +211,15 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.BeginFrame();
-			for (bool any = true; any;)
-			{
-				any = false;
-				foreach (var mb in Running().Where(m => !m.started).ToList())
-				{
-					if (mb.started || !mb.awoken) continue;
-					mb.started = any = true;
-					Call(mb, "Start");
-				}
-			}
+			RunStarts();
+			var input = PendingInput;
+			PendingInput = null;
+			input?.Invoke();
 			Broadcast("Update");
 			StepCoroutines(false);
 			StepInvokes();
 			Animation.StepAll();
+			RunStarts();
 			Physics.Step();
 			Broadcast("LateUpdate");
 			Camera.StepVisibility();
@@ -233,6 +231,22 @@ namespace UnityEngine
 			PlayerPrefs.SaveIfChanged();
 			Input.EndFrame();
 			if (pendingLevel != null) { var l = pendingLevel; pendingLevel = null; LoadNow(l); }
+		}
+
+		/// <summary>Start for each running script that has not had it, before its first Update or
+		/// physics step (including those that the Starts themselves create).</summary>
+		static void RunStarts()
+		{
+			for (bool any = true; any;)
+			{
+				any = false;
+				foreach (var mb in Running().Where(m => !m.started).ToList())
+				{
+					if (mb.started || !mb.awoken) continue;
+					mb.started = any = true;
+					Call(mb, "Start");
+				}
+			}
 		}
 
 		public static void Run(float seconds)

@@ -70,8 +70,8 @@ namespace UnityEngine
 		public static void LoadLevel(string name) => Engine.RequestLoad(name);
 		public static void OpenURL(string url) => Host.Print("OpenURL " + url);
 		public static void Quit() { Host.Print("Application.Quit"); Engine.QuitRequested = true; }
-		public static string persistentDataPath => Host.Setting("GAME_DATA",
-			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".zombierun"));
+		public static string persistentDataPath => Directory.CreateDirectory(Host.Setting("GAME_DATA",
+			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".zombierun"))).FullName;
 		public static NetworkReachability internetReachability =>
 			Host.Online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 	}

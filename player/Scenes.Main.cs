@@ -305,6 +305,7 @@ public static partial class Scenes
 		main.RateDialogBox = Panel("RateDialogBox", r, false);
 		PlayHud(hud, game, score);
 		Shop(hud, score, store);
+		Missions(hud, score);
 		return root;
 	}
 

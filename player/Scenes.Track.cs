@@ -36,8 +36,7 @@ public static partial class Scenes
 		}).ToArray();
 		pool._middleTree = Panel("MiddleTree", null, false);
 		pool.lukaPoolArr = new GameObject[0];
-		pool.tutorialPrefab = Engine.MakePrefab(Make("TutorialPrompt"));
-		pool.tutorial2Prefab = Engine.MakePrefab(Make("TutorialPrompt2"));
+		Tutorial(pool);
 	}
 
 	/// <summary>A piece's common parts: the solid ground, the StartPoint that places its content

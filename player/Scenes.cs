@@ -36,12 +36,6 @@ public static partial class Scenes
 		splash.tex = new[] { Blank("splash_logo"), Blank("splash_title") };
 	}
 
-	/// <summary>Build index 2: the main scene in hard mode.</summary>
-	static void HardModeScene()
-	{
-		MainScene();
-	}
-
 	/// <summary>The loader: Sceneload loads build index 1 after a second.</summary>
 	static void Loader()
 	{

@@ -6,8 +6,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static readonly string[] PlayerClips = { "run", "jump_start", "jump_loop", "jump", "roll", "hit", "left_step", "right_step",
-		"dead_one", "dead_two", "kick", "stumble", "idle" };
+	static readonly string[] PlayerClips = { "run", "jump_start", "jump_loop", "jump_up", "roll", "hit", "dead_one", "dead_two",
+		"step_right", "step_left", "kick", "stumble", "jump" };
 	static readonly string[] Sounds = { "coin", "power_up", "jump", "left_move", "new_record", "dragon_roar", "right_move",
 		"running", "token", "zombie_hit", "player_kill", "punch", "zombie_voice", "dragon_voice", "run_loop" };
 
@@ -111,7 +111,7 @@ public static partial class Scenes
 		move._animationClip = animation.clips;
 		Make("low_poly3", character.transform).AddComponent<SkinnedMeshRenderer>();
 		Make("girl", character.transform).AddComponent<SkinnedMeshRenderer>();
-		var range = Box("PlayerRange", player.transform, Vector3.zero, new Vector3(4, 4, 4), true);
+		var range = Box("PlayerRange", player.transform, Vector3.zero, new Vector3(2 * HalfWidth + 4, 10, 4), true);
 		range.AddComponent<PlayerRange>();
 
 		// The lane targets ride on PosObs, which PlayerMovement keeps on the track's centre line.

@@ -102,9 +102,9 @@ public static partial class Scenes
 	{
 		string[] names = { "Drum", "BarricadeSmall_1", "Stone" };
 		var group = Make(names[index % 3], parent);
+		group.AddComponent<Rigidbody>().isKinematic = true;
 		var body = Box("Body", group.transform, new Vector3(0, 1, 0), new Vector3(4, 2, 2), false, "Obstacles");
 		body.AddComponent<MeshRenderer>();
-		body.AddComponent<Rigidbody>().isKinematic = true;
 		body.AddComponent<SlidingObstacleTriggerScript>();
 		Box("Check", group.transform, new Vector3(0, 1, 0), new Vector3(4, 2, 2), true).AddComponent<ObjectCheack>();
 		Box(index % 3 == 1 ? "RollCount" : "JumpCount", group.transform, new Vector3(0, 5, 0), new Vector3(4, 4, 2), true, index % 3 == 1 ? "RollObs" : "JumpObs");

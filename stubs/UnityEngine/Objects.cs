@@ -171,6 +171,12 @@ namespace UnityEngine
 		public Component GetComponent(string type) => _gameObject.GetComponent(type);
 		public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+				if (t.gameObject.GetComponent<T>() is T found && found != null) return found;
+			return default;
+		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => _gameObject.SendMessage(methodName, value);

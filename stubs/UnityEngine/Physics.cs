@@ -18,11 +18,14 @@ namespace UnityEngine
 		internal static List<Collider> Colliders() =>
 			Engine.ActiveComponents().OfType<Collider>().Where(c => c.enabled).ToList();
 
-		static bool Moving(Collider c)
+		static bool Moving(Collider c) => Body(c) != null || c.GetComponentInParent<CharacterController>() != null;
+
+		/// <summary>The Rigidbody a collider belongs to: its own or its nearest parent's.</summary>
+		static Rigidbody Body(Collider c)
 		{
 			for (Transform t = c.transform; t != null; t = t.parent)
-				if (t.gameObject.GetComponent<Rigidbody>() != null || t.gameObject.GetComponent<CharacterController>() != null) return true;
-			return false;
+				if (t.gameObject.GetComponent<Rigidbody>() is Rigidbody r) return r;
+			return null;
 		}
 
 		internal static void Step()
@@ -33,7 +36,8 @@ namespace UnityEngine
 			foreach (var a in all.Where(Moving))
 				foreach (var b in all)
 				{
-					if (a == b || !(a.isTrigger || b.isTrigger) || a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform)) continue;
+					if (a == b || !(a.isTrigger || b.isTrigger) || a.transform.IsChildOf(b.transform) || b.transform.IsChildOf(a.transform)
+						|| Body(a) != null && Body(a) == Body(b)) continue;
 					var pair = a.GetInstanceID() < b.GetInstanceID() || !Moving(b) ? (a, b) : (b, a);
 					if (!now.Contains(pair) && a.Overlaps(b)) now.Add(pair);
 				}

@@ -101,7 +101,7 @@ public static partial class Scenes
 		var move = player.AddComponent<PlayerMovement>();
 		var title = player.AddComponent<TitleAnimeEvent>();
 		Make("Point", player.transform).transform.localPosition = new Vector3(0, 0, 10);
-		Make("shield_power", player.transform).SetActive(false);
+		Panel("shield_power", player.transform, false).AddComponent<MeshRenderer>();
 		Make("Blob Shadow", player.transform).AddComponent<MeshRenderer>();
 		var girl = Make("Gilr", player.transform);
 		var character = Make("FoxyGirl_Static", girl.transform);
@@ -113,6 +113,7 @@ public static partial class Scenes
 		Make("girl", character.transform).AddComponent<SkinnedMeshRenderer>();
 		var range = Box("PlayerRange", player.transform, Vector3.zero, new Vector3(2 * HalfWidth + 4, 10, 4), true);
 		range.AddComponent<PlayerRange>();
+		Box("PowerRange", player.transform, Vector3.zero, new Vector3(2 * HalfWidth + 10, 10, 40), true, "PowerRange");
 
 		// The lane targets ride on PosObs, which PlayerMovement keeps on the track's centre line.
 		var posObs = Make("PosObs", player.transform).AddComponent<LockMovementPos>();
@@ -138,10 +139,12 @@ public static partial class Scenes
 		var grab = Make("grabAnimation", player.transform);
 		var grabScript = grab.AddComponent<GrabAnimation>();
 		grabScript.ParticleObj = new[] { Panel("HitEffect", grab.transform, false), Panel("PowerUpEffect", grab.transform, false) };
+		foreach (var effect in grabScript.ParticleObj) effect.AddComponent<MeshRenderer>();
 		move.grabAnimationGo = grab;
 		move.shieldObj = Panel("shieldObj", player.transform, false);
 		move.boostObj = Panel("boostObj", player.transform, false);
 		var tornado = Panel("tornedo", player.transform, false);
+		tornado.AddComponent<MeshRenderer>();
 		tornado.AddComponent<TornadoBehaviour>().tex = new[] { Blank("tornado_0"), Blank("tornado_1") };
 		move.tornedo = tornado;
 		move.transparentMat = new Material(Shader.Find("Transparent/Diffuse"));

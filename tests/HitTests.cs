@@ -1,0 +1,119 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HitTests
+{
+	static Transform Runner => GameObject.Find("Main Player").transform;
+	static PlayerMovement Movement => Runner.GetComponent<PlayerMovement>();
+	static GameHandler Handler => GameObject.Find("GameManager").GetComponent<GameHandler>();
+	static PoolingScript Pool => GameObject.Find("GameManager").GetComponent<PoolingScript>();
+	static ScoreHandler Score => GameObject.Find("GameManager").GetComponent<ScoreHandler>();
+	static string Clip => Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing;
+
+	static Game Running(System.Action prefs = null)
+	{
+		var game = new Game(1, prefs: () => { Game.Returning()(); prefs?.Invoke(); });
+		game.Run("click PlayButton", "wait 2.5");
+		return game;
+	}
+
+	static GameObject Ahead(GameObject thing, float distance = 12)
+	{
+		thing.transform.position = Runner.position + Runner.forward * distance - new Vector3(0, 1, 0);
+		thing.SetActive(true);
+		return thing;
+	}
+
+	static GameObject Zombie() => (GameObject)Object.Instantiate(
+		Pool.GetComponent<InstantiationScript>().MapPlatform[0].MapObj[0].transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie);
+
+	[Fact]
+	public void ContactsKillStumbleAndThenEndTheRun()
+	{
+		using var game = Running();
+		Handler.playerState = PlayerState.Invincible;
+		var zombie = Ahead(Zombie());
+		string kill = game.Run("wait 0.4");
+		Assert.Contains("Sound zombie_hit", kill);
+		Assert.Equal(15, Score.coins);
+		Assert.True(zombie.GetComponent<Rigidbody>().velocity.magnitude > 50);
+		Handler.playerState = PlayerState.Ordinary;
+
+		var drum = Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
+		var body = drum.transform.Find("Body").GetComponent<Collider>();
+		var chaser = GameObject.Find("turtleDragon").GetComponent<ChasingZombie>();
+		Assert.False(chaser.isZombieVisible);
+		string hit = "";
+		for (int i = 0; i < 30 && !body.isTrigger; i++) hit += game.Run("wait 0.02");
+		Assert.True(body.isTrigger);
+		Assert.Equal("hit", Clip);
+		hit += game.Run("wait 0.05");
+		Assert.Contains("Sound dragon_voice", hit);
+		Assert.True(chaser.isZombieVisible && chaser.hit);
+		Assert.True(chaser.drumMob.activeSelf);
+		game.Run("wait 0.4");
+		Assert.False(body.isTrigger);
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
+
+		var drum2 = Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
+		string end = game.Run("wait 0.4");
+		Assert.Equal(GameState.GameOver, Handler.gameState);
+		Assert.Equal("dead_two", Clip);
+		Assert.Contains("Flurry: event \"Obstacle hit by Drum\"", end);
+	}
+
+	[Fact]
+	public void GameOverShowsTheRunAndKeepsTheBestScores()
+	{
+		using var game = Running(() => { PlayerPrefs.SetInt("0highscore", 5); PlayerPrefs.SetInt("1highscore", 7); PlayerPrefs.SetInt("2highscore", 9); });
+		Score.coins = 12;
+		int coins = PlayerPrefs.GetInt("COINS");
+		Handler.gameState = GameState.GameOver;
+		int distance = Score.distance;
+		Assert.DoesNotContain("Game_overHUD", game.Run("wait 0.9", "show"));
+		string over = game.Run("wait 0.2", "show");
+		Assert.DoesNotContain("Game_playHUD", over);
+		Assert.Contains($"GameOverScoreLabel: label \"12\"", over);
+		Assert.Contains($"GameOverCoinLabel: label \"{distance}\"", over);
+		Assert.Equal(coins + 12, PlayerPrefs.GetInt("COINS"));
+		Assert.Equal(distance, PlayerPrefs.GetInt("SCORE"));
+		Assert.Equal(new[] { 7, 9, distance }, new[] { 0, 1, 2 }.Select(i => PlayerPrefs.GetInt(i + "highscore")));
+		Assert.DoesNotContain("Nend", game.Run("wait 1.3"));
+		Assert.Contains("Nend: interstitial ad shown", game.Run("wait 0.3"));
+	}
+
+	[Fact]
+	public void PauseResumeHomeAndRestart()
+	{
+		using var game = Running();
+		string paused = game.Run("key escape", "wait 0.6", "show");
+		Assert.Equal(GameState.GamePaused, Handler.gameState);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("MovingPanel: at (56.95, 0.00, 15.66)", paused);
+		Assert.Equal("ResumeClickBtn", GameObject.Find("PauseButton").GetComponent<UIButtonMessage>().functionName);
+		Assert.Contains("PauseSoundButton/Background: sprite sound_pause", paused);
+		game.Run("click PauseButton", "wait 0.7");
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Null(GameObject.Find("Game_pauseHUD"));
+		game.Run("background");
+		Assert.Equal(GameState.GamePaused, Handler.gameState);
+		game.Run("foreground", "click HomeButton", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.NotNull(GameObject.Find("Main_menuHUD"));
+		Assert.Equal(GameState.GameReady, Handler.gameState);
+
+		game.Run("click PlayButton", "wait 2", "key escape", "click RestartButton", "wait 2");
+		Assert.Null(GameObject.Find("Main_menuHUD"));
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
+		Handler.gameState = GameState.GameOver;
+		HudManagerScript.hideFlag = true;
+		game.Run("wait 1.2", "click RestartScreenButton", "wait 2");
+		Assert.False(HudManagerScript.hideFlag);
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
+		Handler.gameState = GameState.GameOver;
+		game.Run("wait 1.2", "click HomeScreenButton", "wait 0.1");
+		Assert.NotNull(GameObject.Find("Main_menuHUD"));
+	}
+}

@@ -20,6 +20,14 @@ public static partial class Scenes
 					? Corner("NewCorner" + (variant == 1 ? "R" : "L") + variant, variant == 1, zombie)
 					: Straight("Straight" + set + "_" + variant, zombie);
 		}
+		// Set 3's segments place an empty object where the others place a zombie.
+		var empty = Engine.MakePrefab(Make("EmptyObs"));
+		foreach (var piece in track.MapPlatform[3].MapObj)
+		{
+			var monsters = piece.transform.Find("StartPoint").gameObject.AddComponent<TutorialMonsterSet>();
+			Set(monsters, "emptyObs", empty);
+			Set(monsters, "monsterObs", zombie);
+		}
 
 		var obs = Named("obs");
 		pool._obstaclePoolArr = Enumerable.Range(0, 30).Select(i => Obstacle(i, obs.transform)).ToArray();

@@ -100,6 +100,8 @@ public class TrackTests
 		piece.SendMessage("OnBecameVisible");
 		piece.SendMessage("OnBecameVisible");
 		Assert.InRange(pool.FetchEmptyLane, count, count + 1);
+		var set3 = (GameObject)Object.Instantiate(pool.GetComponent<InstantiationScript>().MapPlatform[3].MapObj[0]);
+		Assert.Equal("EmptyObs", set3.transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie.name);
 	}
 
 	[Fact]

@@ -434,7 +434,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool stub = t.Assembly == typeof(Engine).Assembly || t.Assembly.GetName().Name == "Plugins";
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
 					if (!stub && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
@@ -457,7 +457,7 @@ namespace UnityEngine
 					return copy;
 			}
 			Type type = v.GetType();
-			if (type.IsValueType || !type.IsSerializable) return v;
+			if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute))) return v;
 			object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				f.SetValue(clone, CopyValue(f.GetValue(v), map));

@@ -91,7 +91,7 @@ public static class Commands
 					UISlider s when s.enabled => $"slider {s.sliderValue:F2}",
 					UITexture t when t.enabled => $"texture {t.mainTexture?.name ?? "none"}",
 					TextMesh m => $"text \"{m.text}\"",
-					UnityEngine.UI.RawImage i when i.enabled && i.color.a > 0 => $"image {i.texture?.name} uv ({i.uvRect.x:F2}, {i.uvRect.y:F2})",
+					UnityEngine.UI.RawImage i when i.enabled && i.color.a > 0 => $"image {i.texture?.width}x{i.texture?.height} uv ({i.uvRect.x:F2}, {i.uvRect.y:F2})",
 					PlayerMovement p => $"runner at {go.transform.position}, lane {p.playerLane}",
 					Animation a when a.Playing != null => $"animation {a.Playing}",
 					ChasingZombie _ => $"chaser at {go.transform.position}",

@@ -225,7 +225,6 @@ public static partial class Scenes
 		game.clickManager = hud;
 		score.clickManagerScript = hud;
 		player.GetComponent<PlayerMovement>().clickManagerScript = hud;
-		Named("turtleDragon").GetComponent<ChasingZombie>().GetType(); // the chaser's hud is set below
 		Set(Named("turtleDragon").GetComponent<ChasingZombie>(), "hud", hud);
 		var r = root.transform;
 

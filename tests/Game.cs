@@ -39,6 +39,13 @@ public sealed class Game : IDisposable
 
 	public string Output => output.ToString();
 
+	public static Transform Runner => GameObject.Find("Main Player").transform;
+	public static PlayerMovement Movement => Runner.GetComponent<PlayerMovement>();
+	public static GameObject Manager => GameObject.Find("GameManager");
+	public static GameHandler Handler => Manager.GetComponent<GameHandler>();
+	public static PoolingScript Pool => Manager.GetComponent<PoolingScript>();
+	public static ScoreHandler Score => Manager.GetComponent<ScoreHandler>();
+
 	/// <summary>A returning player: the tutorial done, steering by the mouse (Touch 1) or touches (0).</summary>
 	public static Action Returning(int touch = 1) => () => { PlayerPrefs.SetInt("TUTORIAL", 1); PlayerPrefs.SetInt("Touch", touch); };
 

@@ -1,12 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class HardModeTests
 {
-	static Transform Runner => GameObject.Find("Main Player").transform;
-	static PlayerMovement Movement => Runner.GetComponent<PlayerMovement>();
-	static GameHandler State => GameObject.Find("GameManager").GetComponent<GameHandler>();
 
 	/// <summary>A zombie from the pieces' prefab put on the runner's path, as the game's placing would.</summary>
 	static string Contact(Game game)
@@ -43,12 +41,12 @@ public class HardModeTests
 		// A first contact makes the runner stumble, and so does one more than 5 s later. The game's own
 		// obstacles are held off until the corner (PoolingScript.offFlag, as a corner does), so that
 		// only these contacts count.
-		GameObject.Find("GameManager").GetComponent<PoolingScript>().offFlag = false;
+		Pool.offFlag = false;
 		Assert.Contains("Sound dragon_voice", Contact(game));
-		Assert.Equal(GameState.GameRunning, State.gameState);
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
 		game.Run("wait 5");
 		Assert.Contains("Sound dragon_voice", Contact(game));
-		Assert.Equal(GameState.GameRunning, State.gameState);
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
 
 		// A corner turns without a swipe.
 		Assert.False(Movement.lanedirection);
@@ -80,9 +78,9 @@ public class HardModeTests
 		// Past the corner a contact is a stumble again; a second within 5 s ends the run, and the
 		// mover settles on cameraPosObs at height 17.
 		Contact(game);
-		Assert.Equal(GameState.GameRunning, State.gameState);
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
 		Contact(game);
-		Assert.Equal(GameState.GameOver, State.gameState);
+		Assert.Equal(GameState.GameOver, Handler.gameState);
 		game.Run("wait 2");
 		Assert.InRange(Vector3.Distance(new Vector3(posObs.position.x, 17, posObs.position.z), mover.position), 0, 0.1f);
 
@@ -92,7 +90,7 @@ public class HardModeTests
 		game.Run("wait 3");
 		Contact(game);
 		Contact(game);
-		Assert.Equal(GameState.GameOver, State.gameState);
+		Assert.Equal(GameState.GameOver, Handler.gameState);
 		Assert.Contains("Scene hardMode loaded", game.Run("wait 1.5", "click HomeScreenButton"));
 		Assert.DoesNotContain("Scene templeRun loaded", game.Run("click HardModeButton", "wait 3.2"));
 		Assert.Contains("Scene templeRun loaded", game.Run("wait 0.3"));

@@ -1,14 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class HitTests
 {
-	static Transform Runner => GameObject.Find("Main Player").transform;
-	static PlayerMovement Movement => Runner.GetComponent<PlayerMovement>();
-	static GameHandler Handler => GameObject.Find("GameManager").GetComponent<GameHandler>();
-	static PoolingScript Pool => GameObject.Find("GameManager").GetComponent<PoolingScript>();
-	static ScoreHandler Score => GameObject.Find("GameManager").GetComponent<ScoreHandler>();
 	static string Clip => Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing;
 
 	static Game Running(System.Action prefs = null)

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class MissionTests
 {
-	static GameObject Manager => GameObject.Find("GameManager");
 	static System.Action Prefs(int mission, int tutorial) => () => { PlayerPrefs.SetInt("MISSION", mission); PlayerPrefs.SetInt("TUTORIAL", tutorial); };
 
 	[Fact]
@@ -22,8 +22,8 @@ public class MissionTests
 		game.Run("click InAppHomeButton", "click MissionButton", "key escape");
 		Assert.True(!GameObject.Find("MissionHUD") && !GameObject.Find("Main_menuHUD"));
 
-		var score = Manager.GetComponent<ScoreHandler>();
-		var handler = Manager.GetComponent<GameHandler>();
+		var score = Score;
+		var handler = Handler;
 		var store = Manager.GetComponent<VirtualStoreScript>();
 		var token = score.MissionToken.transform;
 		float Y(string wait) { game.Run(wait); return token.localPosition.y; }
@@ -58,7 +58,7 @@ public class MissionTests
 		using var game = new Game(1, prefs: Prefs(10, 1));
 		string screen = game.Run("click MissionButton", "show");
 		Assert.Contains("MissionNoLabel: label \"- 10\"\n  UI Root/MissionHUD/MissionTextLabel: label \"Get 2000 coins\"\n  UI Root/MissionHUD/MissionTick: sprite box-with-arrow", screen);
-		Manager.GetComponent<ScoreHandler>().CoinsCollected(5000);
+		Score.CoinsCollected(5000);
 		Assert.DoesNotContain("Completed", game.Run("click MissionBackButton", "click PlayButton", "wait 3"));
 	}
 
@@ -66,8 +66,8 @@ public class MissionTests
 	public void ANewPlayersTutorialEndsAfterItsCorner()
 	{
 		using var game = new Game(1, prefs: Prefs(0, 0));
-		var pool = Manager.GetComponent<PoolingScript>();
-		var handler = Manager.GetComponent<GameHandler>();
+		var pool = Pool;
+		var handler = Handler;
 		var move = GameObject.Find("Main Player").GetComponent<PlayerMovement>();
 		int N() => pool.GetPatternOccurence;
 		var pieces = new List<GameObject>();

@@ -1,13 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class PowerUpTests
 {
-	static Transform Runner => GameObject.Find("Main Player").transform;
-	static GameHandler Handler => GameObject.Find("GameManager").GetComponent<GameHandler>();
-	static PoolingScript Pool => GameObject.Find("GameManager").GetComponent<PoolingScript>();
-	static ScoreHandler Score => GameObject.Find("GameManager").GetComponent<ScoreHandler>();
 
 	static GameObject Ahead(GameObject thing, float distance = 12)
 	{

@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class RunTests
 {
-	static Transform Runner => GameObject.Find("Main Player").transform;
-	static PlayerMovement Movement => GameObject.Find("Main Player").GetComponent<PlayerMovement>();
 
 	[Fact]
 	public void PlayRunsTheTitleInThenTheRunStarts()
@@ -16,7 +15,7 @@ public class RunTests
 		Assert.Contains("TitleImageObs: sprite title_run", start);
 		Assert.DoesNotContain("Main_menuHUD", start);
 		Assert.Contains("Game_playHUD/ScoreText", start);
-		var state = GameObject.Find("GameManager").GetComponent<GameHandler>();
+		var state = Handler;
 		game.Run("wait 1");
 		Assert.Equal(GameState.GameReady, state.gameState);
 		Assert.Null(GameObject.Find("TitleImageObs"));

@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class TrackTests
 {
-	static GameObject Runner => GameObject.Find("Main Player");
-	static PlayerMovement Movement => Runner.GetComponent<PlayerMovement>();
 	static GameObject[] Pieces => Engine.SceneObjects()
 		.Where(g => g.transform.parent == null && (g.name.StartsWith("Straight") || g.name.StartsWith("NewCorner"))).ToArray();
 
@@ -42,11 +41,11 @@ public class TrackTests
 	{
 		using var game = new Game(1, seed: 3, prefs: EarlyCorners);
 		var corner = RunToCorner(game);
-		Assert.False(GameObject.Find("GameManager").GetComponent<PoolingScript>().offFlag);
+		Assert.False(Pool.offFlag);
 		Assert.False(Named("obs").activeSelf);
 		bool right = corner.transform.Find("RTurnCollider") != null;
 		game.Run(right ? "drag 500 900 700 900" : "drag 700 900 500 900", "wait 0.5");
-		Assert.True(GameObject.Find("GameManager").GetComponent<PoolingScript>().offFlag);
+		Assert.True(Pool.offFlag);
 		game.Run("wait 1.6");
 		Assert.True(Movement.lanedirection);
 		Assert.Equal(1, Movement.laneCount);
@@ -62,7 +61,7 @@ public class TrackTests
 	{
 		using var game = new Game(1, seed: 5, prefs: EarlyCorners);
 		RunToCorner(game);
-		var state = GameObject.Find("GameManager").GetComponent<GameHandler>();
+		var state = Handler;
 		state.playerState = state.playerStateTwo = PlayerState.Ordinary;
 		for (int i = 0; i < 90 && state.gameState != GameState.GameOver; i++) Engine.Step();
 		Assert.Equal(GameState.GameOver, state.gameState);
@@ -88,7 +87,7 @@ public class TrackTests
 	public void SegmentsPlaceTheirContentOnceWhenSeen()
 	{
 		using var game = new Game(1, seed: 2, prefs: Game.Returning());
-		var pool = GameObject.Find("GameManager").GetComponent<PoolingScript>();
+		var pool = Pool;
 		game.Run("click PlayButton", "wait 12");
 		int placed = pool._obstaclePoolArr.Count(o => o.activeSelf);
 		Assert.InRange(placed, 1, 8);
@@ -119,7 +118,7 @@ public class TrackTests
 		game.Run("wait 1");
 		Assert.False(zombie);
 
-		var pool = GameObject.Find("GameManager").GetComponent<PoolingScript>();
+		var pool = Pool;
 		var obstacle = pool._obstaclePoolArr.Last(o => !o.activeSelf);
 		obstacle.transform.position = Runner.transform.position + new Vector3(-5.5f, -1, 20);
 		obstacle.SetActive(true);

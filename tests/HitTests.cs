@@ -44,11 +44,14 @@ public class HitTests
 		for (int i = 0; i < 30 && !body.isTrigger; i++) hit += game.Run("wait 0.02");
 		Assert.True(body.isTrigger);
 		Assert.Equal("hit", Clip);
+		var camera = GameObject.Find("Main Camera").transform;
+		Assert.NotEqual(Vector3.zero, camera.localPosition);
 		hit += game.Run("wait 0.05");
 		Assert.Contains("Sound dragon_voice", hit);
 		Assert.True(chaser.isZombieVisible && chaser.hit);
 		Assert.True(chaser.drumMob.activeSelf);
 		game.Run("wait 0.4");
+		Assert.Equal(Vector3.zero, camera.localPosition);
 		Assert.False(body.isTrigger);
 		Assert.Equal(GameState.GameRunning, Handler.gameState);
 

@@ -35,7 +35,7 @@ namespace UnityEngine
 		{
 			foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
-			pendingLevel = null; loadedLevel = -1; loading = false; QuitRequested = false;
+			pendingLevel = null; PendingInput = null; loadedLevel = -1; loading = false; QuitRequested = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Random.Reseed(); Physics.Reset(); GUI.Reset();
 		}
 

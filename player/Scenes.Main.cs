@@ -107,7 +107,6 @@ public static partial class Scenes
 		var character = Make("FoxyGirl_Static", girl.transform);
 		var animation = character.AddComponent<Animation>();
 		animation.clips = PlayerClips.Select(n => new AnimationClip { name = n, length = n == "run" ? 0.7f : 0.8f }).ToArray();
-		animation.clip = animation.clips[0];
 		move._animationClip = animation.clips;
 		Make("low_poly3", character.transform).AddComponent<SkinnedMeshRenderer>();
 		Make("girl", character.transform).AddComponent<SkinnedMeshRenderer>();
@@ -205,7 +204,7 @@ public static partial class Scenes
 		var audio = Make("AudioManager", camera.transform);
 		audio.AddComponent<AudioSource>();
 		var handler = audio.AddComponent<AudioHandler>();
-		handler._audio = Sounds.Select(n => new AudioClip { name = n, length = 1 }).ToArray();
+		handler._audio = Sounds.Select(n => new AudioClip { name = n }).ToArray();
 		handler._runSound = audio.GetComponent<AudioSource>();
 		Make("TurnCamera").AddComponent<Camera>().enabled = false;
 		cameraEvent.cameraObj = new[] { mover, null };

@@ -46,7 +46,6 @@ public static partial class Scenes
 		var animation = character.AddComponent<Animation>();
 		animation.clips = new[] { "Idle", "Idle02", "Walk", "Run", "Jump", "Attack", "Skill", "Attacked", "Down" }
 			.Select(n => new AnimationClip { name = n, length = 1 }).ToArray();
-		animation.clip = animation.clips[0];
 		var rotation = Make("Viewer").AddComponent<TargetRotation>();
 		rotation.rotTarget = model;
 		rotation.aniTarget = character;

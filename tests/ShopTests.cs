@@ -10,7 +10,7 @@ public class ShopTests
 	{
 		// 11000 coins and the daily 500; shield at level 4, sprint at 1.
 		using var game = new Game(1, prefs: () => { PlayerPrefs.SetInt("COINS", 11000); PlayerPrefs.SetInt("ShieldLevel", 4); PlayerPrefs.SetInt("SprintLevel", 1); });
-		var banner = Object.FindObjectOfType<HideBannerScript>().transform;
+		var banner = ((HideBannerScript)Object.FindObjectsOfType(typeof(HideBannerScript))[0]).transform;
 		float y = banner.position.y;
 		string shop = game.Run("click ShopButton", "show");
 		Assert.True(HudManagerScript.hideFlag);

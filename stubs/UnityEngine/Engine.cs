@@ -28,7 +28,7 @@ namespace UnityEngine
 		static object pendingLevel;
 		internal static int loadedLevel = -1;
 
-		class InvokeEntry { public MonoBehaviour Owner; public string Name; public double Due; public float Repeat; }
+		class InvokeEntry { public MonoBehaviour Owner; public string Name; public double Due; }
 
 		/// <summary>Clears the whole runtime, as a fresh start of the player (tests use it).</summary>
 		public static void Reset()
@@ -92,7 +92,6 @@ namespace UnityEngine
 			invokes.RemoveAll(e => e.Owner.destroyed);
 			destroys.RemoveAll(d => d.Obj.destroyed);
 			loadedLevel = index;
-			Time.LevelLoaded();
 			Host.Print($"Scene {Scenes[index].Name} loaded");
 			Build(Scenes[index].Build);
 		}
@@ -323,20 +322,16 @@ namespace UnityEngine
 
 		// ---- Invoke --------------------------------------------------------------------
 
-		internal static void Invoke(MonoBehaviour owner, string name, float time, float repeat) =>
-			invokes.Add(new InvokeEntry { Owner = owner, Name = name, Due = Time.timeAsDouble + time, Repeat = repeat });
-		internal static void CancelInvoke(MonoBehaviour owner, string name) =>
-			invokes.RemoveAll(e => e.Owner == owner && (name == null || e.Name == name));
-		internal static bool IsInvoking(MonoBehaviour owner, string name) => invokes.Any(e => e.Owner == owner && e.Name == name);
+		internal static void Invoke(MonoBehaviour owner, string name, float time) =>
+			invokes.Add(new InvokeEntry { Owner = owner, Name = name, Due = Time.timeAsDouble + time });
 
 		static void StepInvokes()
 		{
 			foreach (var e in invokes.OrderBy(e => e.Due).ToList())
 			{
-				if (!invokes.Contains(e) || e.Due > Time.timeAsDouble + 1e-6) continue;
-				if (e.Owner.destroyed) { invokes.Remove(e); continue; }
-				if (e.Repeat > 0) e.Due += e.Repeat; else invokes.Remove(e);
-				Call(e.Owner, e.Name);
+				if (e.Due > Time.timeAsDouble + 1e-6) continue;
+				invokes.Remove(e);
+				if (!e.Owner.destroyed) Call(e.Owner, e.Name);
 			}
 		}
 
@@ -414,7 +409,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			var go = new GameObject(source.name) { tag = source.tag };
 			map[source] = go;
 			if (!source.activeSelf) go.SetActive(false);
 			if (parent != null) go.transform.SetParent(parent, false);

@@ -13,15 +13,13 @@ namespace UnityEngine
 	public static class Graphics
 	{
 		static readonly Dictionary<Material, string> lastBlit = new Dictionary<Material, string>();
-		static readonly FieldInfo properties = typeof(Material).GetField("properties", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		internal static void Reset() => lastBlit.Clear();
 
-		public static void Blit(Texture source, RenderTexture dest) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat)
 		{
 			if (mat == null) return;
-			var values = properties?.GetValue(mat) as Dictionary<string, object> ?? new Dictionary<string, object>();
+			var values = mat.properties;
 			string line = "Blit through " + mat.name + (values.Count == 0 ? "" : ": ") +
 				string.Join(", ", values.Select(p => p.Key + " " + (p.Value is float f ? f.ToString("F2", CultureInfo.InvariantCulture) : p.Value)));
 			if (lastBlit.TryGetValue(mat, out var last) && last == line) return;
@@ -32,9 +30,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static Color color = Color.white;
-		public static int depth;
-		internal static void Reset() { color = Color.white; depth = 0; Graphics.Reset(); }
+		internal static void Reset() => Graphics.Reset();
 		internal static void BeginFrame() { }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void Label(Rect position, string text) { }

@@ -9,15 +9,12 @@ using System.Linq;
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
-	public enum Space { World, Self }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum HideFlags { None, HideAndDontSave = 61 }
 
@@ -46,7 +43,6 @@ namespace UnityEngine
 		{
 			if (obj) Engine.ScheduleDestroy(obj, Time.time + t);
 		}
-		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -55,8 +51,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -67,8 +61,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
 			return (Object[])result;
 		}
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 	}
 
 	public sealed class GameObject : Object
@@ -77,9 +69,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool isPrefab, keepOnLoad;
 		[NonSerialized] bool _active = true;
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool prefab)
 		{
@@ -117,24 +107,19 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		/// <summary>The first T on this object or an active child, depth first.</summary>
+		public T GetComponentInChildren<T>()
 		{
-			var list = new List<T>();
-			void Walk(GameObject g)
-			{
-				if (!includeInactive && !g.activeInHierarchy) return;
-				list.AddRange(g.GetComponents<T>());
-				foreach (Transform c in g.transform) Walk(c.gameObject);
-			}
-			Walk(this);
-			return list.ToArray();
+			if (!activeInHierarchy) return default;
+			var own = GetComponents<T>();
+			if (own.Length > 0) return own[0];
+			foreach (var c in transform.children)
+				if (c.gameObject.GetComponentInChildren<T>() is T found && found != null) return found;
+			return default;
 		}
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -145,17 +130,11 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError($"SendMessage {methodName} has no receiver!");
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var mb in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(mb, methodName, value, true);
-		}
 
 		public static GameObject Find(string name) => Engine.Find(name);
 		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 		public static GameObject FindGameObjectWithTag(string tag) =>
 			Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject[] FindGameObjectsWithTag(string tag) =>
-			Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
 	public class Component : Object
@@ -165,31 +144,15 @@ namespace UnityEngine
 		public Transform transform => _gameObject?.transform;
 		public override string name { get => _gameObject?.name; set { if (_gameObject != null) _gameObject.name = value; } }
 		public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
-		public bool CompareTag(string t) => _gameObject.tag == t;
-		public Component GetComponent(Type type) => _gameObject.GetComponent(type);
 		public T GetComponent<T>() => _gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => _gameObject.GetComponent(type);
-		public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = transform; t != null; t = t.parent)
 				if (t.gameObject.GetComponent<T>() is T found && found != null) return found;
 			return default;
 		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => _gameObject.SendMessage(methodName, value);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => _gameObject.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName, object value = null) => _gameObject.BroadcastMessage(methodName, value);
 
-		// Shorthand properties of Unity 4's Component.
-		public Renderer renderer => GetComponent<Renderer>();
-		public Collider collider => GetComponent<Collider>();
-		public Rigidbody rigidbody => GetComponent<Rigidbody>();
-		public Animation animation => GetComponent<Animation>();
-		public AudioSource audio => GetComponent<AudioSource>();
-		public Camera camera => GetComponent<Camera>();
 	}
 
 	public class Behaviour : Component
@@ -205,13 +168,11 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled => _enabled && gameObject != null && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool awoken, started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -223,20 +184,14 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, e, methodName);
 		}
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.Root == routine);
-		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.MethodName == methodName);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
-		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Engine.CancelInvoke(this, null);
-		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
 
 		public static void print(object message) => Debug.Log(message);
+
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		[NonSerialized] internal Transform _parent;
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -245,7 +200,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get => _parent; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation;
@@ -260,7 +214,6 @@ namespace UnityEngine
 		public Transform root => _parent == null ? this : _parent.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null, true); }
 
 		public Transform Find(string path)
@@ -288,7 +241,6 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.LookRotation(Vector3.Cross(value, Vector3.up)); }
@@ -307,37 +259,9 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-		public void Translate(Vector3 v) => Translate(v, Space.Self);
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-		public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
-		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
-		public void Translate(Vector3 v, Transform relativeTo) => position += relativeTo != null ? relativeTo.rotation * v : v;
-
-		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-		public void Rotate(Vector3 euler, Space space)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Vector3 target) => LookAt(target, Vector3.up);
-		public void LookAt(Vector3 target, Vector3 up) => rotation = Quaternion.LookRotation(target - position, up);
+		public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
+		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
+		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 	}
 }

@@ -50,8 +50,8 @@ namespace UnityEngine
 		static void Send((Collider, Collider) p, string message)
 		{
 			Collider a = p.Item1, b = p.Item2;
-			foreach (var mb in a.GetComponents<MonoBehaviour>()) if (mb && a) Engine.Call(mb, message, b, true);
-			foreach (var mb in b.GetComponents<MonoBehaviour>()) if (mb && b) Engine.Call(mb, message, a, true);
+			foreach (var mb in a.gameObject.GetComponents<MonoBehaviour>()) if (mb && a) Engine.Call(mb, message, b, true);
+			foreach (var mb in b.gameObject.GetComponents<MonoBehaviour>()) if (mb && b) Engine.Call(mb, message, a, true);
 		}
 
 		/// <summary>Moves a body by motion, resting it on the tops of the solid colliders it comes
@@ -90,7 +90,6 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		public bool enabled = true;
-		public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
 		internal virtual void Bounds(out Vector3 min, out Vector3 max) { min = max = transform.position; }
 
 		/// <summary>Whether the world bounds of both meet; shrink lifts this one's bottom, so
@@ -121,12 +120,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class BoxCollider2D : Component
-	{
-		public bool enabled = true;
-		public bool isTrigger;
-		public Vector2 size = Vector2.one;
-	}
+	public class BoxCollider2D : Component { }
 
 	public class CharacterController : Collider
 	{
@@ -138,44 +132,31 @@ namespace UnityEngine
 			Vector3 c = transform.position + center, half = new Vector3(radius, height / 2, radius);
 			min = c - half; max = c + half;
 		}
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
 			var hits = Physics.Move(this, motion, out bool grounded);
 			isGrounded = grounded;
 			foreach (var c in hits)
 			{
-				var hit = new ControllerColliderHit { controller = this, collider = c, point = transform.position, moveDirection = motion.normalized };
-				foreach (var mb in GetComponents<MonoBehaviour>()) if (mb && c) Engine.Call(mb, "OnControllerColliderHit", hit, true);
+				var hit = new ControllerColliderHit { collider = c };
+				foreach (var mb in gameObject.GetComponents<MonoBehaviour>()) if (mb && c) Engine.Call(mb, "OnControllerColliderHit", hit, true);
 			}
-			return grounded ? CollisionFlags.Below : hits.Count > 0 ? CollisionFlags.Sides : CollisionFlags.None;
 		}
 	}
-
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true;
-		public float mass = 1;
-		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-		public void AddForce(Vector3 force, ForceMode mode) => velocity += Change(force, mode);
-		public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
-		public void AddTorque(Vector3 torque, ForceMode mode) => angularVelocity += Change(torque, mode);
-		Vector3 Change(Vector3 f, ForceMode mode) => mode switch
-		{
-			ForceMode.Force => f / mass * Time.fixedDeltaTime,
-			ForceMode.Acceleration => f * Time.fixedDeltaTime,
-			ForceMode.Impulse => f / mass,
-			_ => f,
-		};
+		public bool isKinematic;
+		// A force acts for one physics step of a body of mass 1.
+		public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
+		public void AddTorque(Vector3 torque) => angularVelocity += torque * Time.fixedDeltaTime;
 
 		internal void Step()
 		{
 			if (isKinematic) return;
 			float dt = Time.deltaTime;
-			if (useGravity) velocity += Physics.gravity * dt;
+			velocity += Physics.gravity * dt;
 			var self = GetComponent<Collider>();
 			if (self != null && !self.isTrigger)
 			{
@@ -190,12 +171,7 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; internal set; }
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
-		public Vector3 moveDirection { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
 	}
 
@@ -222,7 +198,7 @@ namespace UnityEngine
 				bool seen = r.enabled && cameras.Any(c => c.Sees(r.transform.position, 2));
 				if (seen == r.isVisible) continue;
 				r.isVisible = seen;
-				foreach (var mb in r.GetComponents<MonoBehaviour>())
+				foreach (var mb in r.gameObject.GetComponents<MonoBehaviour>())
 					if (mb && r.gameObject.activeInHierarchy) Engine.Call(mb, seen ? "OnBecameVisible" : "OnBecameInvisible");
 			}
 		}
@@ -239,20 +215,15 @@ namespace UnityEngine
 	}
 
 	/// <summary>Named states with speed and wrapMode; a Once clip stops after its length.</summary>
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
 		public AnimationClip[] clips = new AnimationClip[0];
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		[NonSerialized] Dictionary<string, AnimationState> states;
 		Dictionary<string, AnimationState> States => states ??= clips.Where(c => c != null)
-			.ToDictionary(c => c.name, c => new AnimationState { clip = c, wrapMode = c.wrapMode });
+			.ToDictionary(c => c.name, c => new AnimationState { clip = c });
 		public AnimationState this[string name] => States.TryGetValue(name, out var s) ? s : null;
-		public IEnumerator GetEnumerator() => States.Values.GetEnumerator();
-		public AnimationClip GetClip(string name) => this[name]?.clip;
-		public bool Play() => clip != null && Play(clip.name);
-		public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
+		public bool Play(string name) => Play(name, PlayMode.StopAll);
 		public bool Play(string name, PlayMode mode)
 		{
 			var s = this[name];
@@ -262,15 +233,12 @@ namespace UnityEngine
 			s.time = 0;
 			return true;
 		}
-		public void CrossFade(string name) => CrossFade(name, 0.3f);
-		public void CrossFade(string name, float fadeLength)
+		public void CrossFade(string name)
 		{
 			if (!IsPlaying(name)) Play(name);
 		}
 		public bool IsPlaying(string name) => this[name]?.enabled == true;
-		public bool isPlaying => States.Values.Any(s => s.enabled);
 		public void Stop() { foreach (var s in States.Values) s.enabled = false; }
-		public void Stop(string name) { if (this[name] != null) this[name].enabled = false; }
 		/// <summary>The state playing, for the host's `show`.</summary>
 		public string Playing => States.Values.FirstOrDefault(s => s.enabled)?.name;
 

@@ -22,19 +22,18 @@ namespace UnityEngine
 		/// <summary>One frame of the pointer: a touch in the given phase that also drives the mouse.</summary>
 		public static void Pointer(Vector2 position, TouchPhase phase)
 		{
-			var last = Input.touchList.Count > 0 ? Input.touchList[0].position : position;
 			Input.touchList.Clear();
-			Input.touchList.Add(new Touch { position = position, deltaPosition = position - last, phase = phase, tapCount = 1 });
+			Input.touchList.Add(new Touch { position = position, phase = phase });
 			Input.mousePosition = position;
-			if (phase == TouchPhase.Began) Input.mouseDown = Input.mouseHeld = true;
-			if (phase == TouchPhase.Ended) { Input.mouseUp = true; Input.mouseHeld = false; }
+			if (phase == TouchPhase.Began) Input.mouseDown = true;
+			if (phase == TouchPhase.Ended) Input.mouseUp = true;
 			Input.pointerSet = true;
 		}
 	}
 
 	public static class Time
 	{
-		static double now, realTime, levelStart;
+		static double now, realTime;
 		public static float timeScale = 1;
 		public static float time => (float)now;
 		internal static double timeAsDouble => now;
@@ -42,7 +41,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime => Engine.FrameSeconds;
 		public static float fixedDeltaTime = 0.02f;
 		public static float realtimeSinceStartup => (float)realTime;
-		public static float timeSinceLevelLoad => (float)(now - levelStart);
 		public static int frameCount { get; private set; }
 		internal static void BeginFrame()
 		{
@@ -51,21 +49,15 @@ namespace UnityEngine
 			now += deltaTime;
 			realTime += Engine.FrameSeconds;
 		}
-		internal static void LevelLoaded() => levelStart = now;
-		internal static void Reset() { now = realTime = levelStart = 0; timeScale = 1; deltaTime = 0; frameCount = 0; }
+		internal static void Reset() { now = realTime = 0; timeScale = 1; deltaTime = 0; frameCount = 0; }
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
 
 	public static class Application
 	{
 		public static int targetFrameRate = 60;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static bool isEditor => false;
-		public static int loadedLevel => Engine.loadedLevel;
 		public static string loadedLevelName => Engine.loadedLevel >= 0 ? Engine.Scenes[Engine.loadedLevel].Name : "";
-		public static int levelCount => Engine.Scenes.Count;
 		public static void LoadLevel(int index) => Engine.RequestLoad(index);
 		public static void LoadLevel(string name) => Engine.RequestLoad(name);
 		public static void OpenURL(string url) => Host.Print("OpenURL " + url);
@@ -125,9 +117,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
 		public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, value ?? "");
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) { if (Values.Remove(key)) changed = true; }
-		public static void DeleteAll() { Values.Clear(); changed = true; }
 		public static void Save() { changed = true; SaveIfChanged(); }
 		internal static void SaveIfChanged()
 		{
@@ -144,7 +133,6 @@ namespace UnityEngine
 		static System.Random rng;
 		static System.Random Rng => rng ??= Host.Setting("GAME_SEED") is string s ? new System.Random(int.Parse(s)) : new System.Random();
 		internal static void Reseed() => rng = null;
-		public static int seed { set => rng = new System.Random(value); }
 		public static int Range(int min, int max) => max <= min ? min : Rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)Rng.NextDouble() * (max - min);
 		public static float value => (float)Rng.NextDouble();
@@ -155,11 +143,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -167,9 +151,8 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		internal static readonly List<Touch> touchList = new List<Touch>();
-		internal static bool mouseDown, mouseUp, mouseHeld, pointerSet;
+		internal static bool mouseDown, mouseUp, pointerSet;
 		public static Vector3 mousePosition { get; internal set; }
-		public static bool multiTouchEnabled = true;
 
 		static readonly Dictionary<string, KeyCode> names = new Dictionary<string, KeyCode>(StringComparer.OrdinalIgnoreCase)
 			{ ["escape"] = KeyCode.Escape, ["space"] = KeyCode.Space, ["return"] = KeyCode.Return, ["enter"] = KeyCode.Return,
@@ -183,15 +166,11 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) => GetKeyDown(KeyFromName(name));
 		public static bool GetKey(KeyCode key) => down.Contains(key);
 		public static bool GetKey(string name) => GetKey(KeyFromName(name));
-		public static bool GetKeyUp(KeyCode key) => false;
 		public static bool GetButton(string name) => name == "Jump" ? GetKey(KeyCode.Space) : false;
-		public static bool GetButtonDown(string name) => GetButton(name);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-		public static bool GetMouseButton(int button) => button == 0 && (mouseHeld || mouseUp);
 		public static int touchCount => touchList.Count;
 		public static Touch[] touches => touchList.ToArray();
-		public static Touch GetTouch(int index) => touchList[index];
 
 		internal static void EndFrame()
 		{
@@ -200,7 +179,7 @@ namespace UnityEngine
 			if (!pointerSet || touchList.Count > 0 && touchList[0].phase == TouchPhase.Ended) touchList.Clear();
 			pointerSet = false;
 		}
-		internal static void Reset() { EndFrame(); touchList.Clear(); mouseHeld = false; mousePosition = Vector3.zero; }
+		internal static void Reset() { EndFrame(); touchList.Clear(); mousePosition = Vector3.zero; }
 	}
 
 	/// <summary>Reads a registry that the host fills with its assets by path.</summary>
@@ -208,7 +187,6 @@ namespace UnityEngine
 	{
 		public static readonly Dictionary<string, Object> Registry = new Dictionary<string, Object>();
 		public static Object Load(string path) => Registry.TryGetValue(path, out var o) ? o : null;
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
 		public static void UnloadUnusedAssets() { }
 	}
 }

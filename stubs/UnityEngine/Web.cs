@@ -18,9 +18,7 @@ namespace UnityEngine
 	{
 		Color[] pixels = { Color.clear };
 		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
 		public void Apply() { }
 
 		/// <summary>Replaces size and pixels with the decoded image; false (the texture kept) for bytes

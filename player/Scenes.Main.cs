@@ -169,7 +169,7 @@ public static partial class Scenes
 
 		// The chaser.
 		var dragon = Make("turtleDragon");
-		dragon.transform.position = new Vector3(-100, 3.93f, -70);
+		dragon.transform.position = new Vector3(0, 3.93f, -70);
 		var dragonController = dragon.AddComponent<CharacterController>();
 		dragonController.enabled = false;
 		dragon.AddComponent<SkinnedMeshRenderer>();
@@ -294,7 +294,7 @@ public static partial class Scenes
 		Set(hud, "HardButton", hard);
 		Make("FadeIn", r).AddComponent<FeadOut>();
 
-		// The other screens the menu opens; their own issues fill them.
+		// The other screens the menu opens; the builders below fill them.
 		hud.Game_playHUD = Panel("Game_playHUD", r, false);
 		hud.Game_pauseHUD = Panel("Game_pauseHUD", r, false);
 		hud.Game_overHUD = Panel("Game_overHUD", r, false);
@@ -332,11 +332,11 @@ public static partial class Scenes
 		game.Right = Panel("RightButton", play, false);
 		game.OneMore = Panel("OneMoreButton", play, false);
 
-		// Pause: the pause button's message flips between pausing and resuming.
+		// Pause: the pause button sits on the run's screen; its message flips between pausing and resuming.
 		var pause = hud.Game_pauseHUD.transform;
 		var pauseScript = pause.gameObject.AddComponent<GamePauseScript>();
 		pauseScript.gamePlay = gamePlay;
-		var pauseButton = Button("PauseButton", pause, hud.gameObject, "PauseClickBtn");
+		var pauseButton = Button("PauseButton", play, hud.gameObject, "PauseClickBtn");
 		Set(hud, "Pausebg", Sprite<UISlicedSprite>("Background", pauseButton.transform, "paused"));
 		var change = pauseButton.AddComponent<ChangeMessage>();
 		Set(change, "nguiMessage", pauseButton.GetComponent<UIButtonMessage>());

@@ -38,6 +38,7 @@ public static partial class Scenes
 		getCoins.InAppPurchaseHud = inApp;
 		getCoins.BoostHud = hud.ShopHUD;
 		getCoins.characterHud = hud.MeCharacterHUD;
+		Label("NotEnoughCoinsLabel", notEnough.transform, "Not enough coins");
 		Button("GetCoinsButton", notEnough.transform, notEnough, "GetCoinsClick");
 		Button("GetCoinsCancelButton", notEnough.transform, notEnough, "CancelBtnClick");
 
@@ -47,6 +48,7 @@ public static partial class Scenes
 		shopScript.InAppGameObj = inApp;
 		shopScript.ourGangHud = hud.MeCharacterHUD;
 		shopScript.NotEnoughCoinsHud = notEnough;
+		store.NotEnoughCoinsHud = notEnough;
 		shopScript.TotalUserCoins = Text("ShopCoinsText", shop);
 		shopScript.MainMenuHUD = menu;
 		shopScript.ShopHUD = hud.ShopHUD;

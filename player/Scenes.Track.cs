@@ -137,6 +137,8 @@ public static partial class Scenes
 			coin.transform.SetParent(pattern.transform, false);
 			coin.transform.localPosition = new Vector3(0, 1 + (i == 2 ? 2 : i % 2), 4 * i - 8);
 		}
+		// PlayerRange hides a passed pattern through this trigger.
+		Box("ObsPattern", pattern.transform, new Vector3(0, 1, 0), new Vector3(4, 4, 20), true, "ObsPattern");
 		pattern.SetActive(false);
 		return pattern;
 	}

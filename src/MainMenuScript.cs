@@ -44,6 +44,7 @@ public class MainMenuScript : MonoBehaviour {
 	void  HighScoreBtnClick()
 	{
 		gameObject.SetActive(false);
+		highScoreHud.SetActive(true);
 	}
 
 

@@ -3,11 +3,13 @@ using UnityEngine;
 /// <summary>
 /// Keeps each power-up's upgrade level (0 to 5) in PlayerPrefs. A purchase takes the price the shop
 /// computed off COINS, raises the level and adds the price to NinthMissionCoin, the coins-spent
-/// count that mission 9 reads; without enough coins, or at level 5, nothing changes.
+/// count that mission 9 reads. At level 5 nothing changes; below it, without enough coins, only
+/// the not-enough-coins panel opens.
 /// </summary>
 public class VirtualStoreScript : MonoBehaviour {
 
 	const int MaxLevel = 5;
+	public GameObject NotEnoughCoinsHud;
 
 	public int GetMagnetTimeLevel() { return PlayerPrefs.GetInt("MagnetLevel"); }
 	public int GetShieldTimeLevel() { return PlayerPrefs.GetInt("ShieldLevel"); }
@@ -25,8 +27,13 @@ public class VirtualStoreScript : MonoBehaviour {
 	{
 		int coins = PlayerPrefs.GetInt("COINS");
 		int level = PlayerPrefs.GetInt(levelKey);
-		if (coins < price || level >= MaxLevel)
+		if (level >= MaxLevel)
 			return;
+		if (coins < price)
+		{
+			NotEnoughCoinsHud.SetActive(true);
+			return;
+		}
 		PlayerPrefs.SetInt("COINS", coins - price);
 		PlayerPrefs.SetInt(levelKey, level + 1);
 		PlayerPrefs.SetInt("NinthMissionCoin", PlayerPrefs.GetInt("NinthMissionCoin") + price);

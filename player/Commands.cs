@@ -11,7 +11,7 @@ public static class Commands
 	public static bool Execute(string line)
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0 || w[0].StartsWith("#")) return true;
+		if (w.Length == 0) return true;
 		Host.Print("> " + line.Trim());
 		switch (w[0])
 		{

@@ -8,12 +8,11 @@ public static partial class Scenes
 {
 	const string BannerList = "http://cdn.example/banners.json";
 
-	/// <summary>Builds the leaderboard screens and the banner under the UI root of the main scene
-	/// (at the scene root while there is none).</summary>
+	/// <summary>Builds the leaderboard screens and the banner under the UI root of the main scene,
+	/// once the menu's screens exist.</summary>
 	static void Online(Transform uiRoot)
 	{
-		GameObject Existing(string name) => Named(name) ?? Panel(name, uiRoot, false);
-		var score = Named("GameManager")?.GetComponent<ScoreHandler>();
+		var score = Named("GameManager").GetComponent<ScoreHandler>();
 
 		// The top-five rows: one label set for each screen.
 		var data = Make("GlobalHighScore", uiRoot).AddComponent<GlobalHighScoreDataScript>();
@@ -29,8 +28,8 @@ public static partial class Scenes
 		}
 
 		// Game over: the name entry, then the board with its loading sprite and new-record label.
-		var over = Existing("Game_overHUD");
-		var overScript = over.GetComponent<GameOverScript>() ?? over.AddComponent<GameOverScript>();
+		var over = Named("Game_overHUD");
+		var overScript = over.AddComponent<GameOverScript>();
 		overScript.globalHighScoreDataScript = data;
 		overScript.scoreHandler = score;
 		overScript.EnterYourNameHUD = Panel("GameOverNameHUD", over.transform);
@@ -45,13 +44,13 @@ public static partial class Scenes
 		(data.nameLabels, data.rankLabels, data.scoreLabels) = Rows(overBoard.transform);
 
 		// The menu's leaderboard screen: name entry or board, the connection failure, three buttons.
-		var high = Existing("HighScoreHUD");
-		var highScript = high.GetComponent<GetSetHighscoreScript>() ?? high.AddComponent<GetSetHighscoreScript>();
+		var high = Named("HighScoreHUD");
+		var highScript = high.AddComponent<GetSetHighscoreScript>();
 		highScript.globalHighScoreDataScript = data;
 		highScript.scoreHandler = score;
-		highScript.MainNenuHUD = Existing("Main_menuHUD");
-		highScript.OurGangHud = Existing("MeCharacterHUD");
-		highScript.BoostHud = Existing("ShopHUD");
+		highScript.MainNenuHUD = Named("Main_menuHUD");
+		highScript.OurGangHud = Named("MeCharacterHUD");
+		highScript.BoostHud = Named("ShopHUD");
 		highScript.EnterYourNameHUD = Panel("HighScoreNameHUD", high.transform, false);
 		highScript.playerName = Label("HighScoreNameInput", highScript.EnterYourNameHUD.transform, "Type Here");
 		Button("HighScoreSubmitButton", highScript.EnterYourNameHUD.transform, high, "SubButtonClicked");

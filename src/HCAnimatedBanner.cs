@@ -163,8 +163,6 @@ public class HCAnimatedBanner : MonoBehaviour {
 		// Only the Android link is applied; until it is set, the default Android store link is
 		// returned.
 		transitionLink = bannerDataList[index].transitionUrlAndroid;
-		// The running animation is kept so that the StopCoroutine below stops it; a new
-		// AnimateBanner(index) would be another enumerator and stop nothing.
 		IEnumerator animation = AnimateBanner(index);
 		StartCoroutine(animation);
 

@@ -1,8 +1,8 @@
 // Stand-in for DOTween (namespace DG.Tweening): DOJump and DOLocalPath on a Transform, and SetEase.
-// Tweens are run by the stand-in's own updater, a hidden "[DOTween]" object kept across scene loads,
+// Tweens are run by the stand-in's own updater, a "[DOTween]" object kept across scene loads,
 // which advances every live tween by Time.deltaTime each frame and drops tweens whose target is
-// destroyed. Ease has only Linear, the one src uses, so every tween (including those without
-// SetEase) runs linearly.
+// destroyed. Ease has only Linear, the one src uses, so every tween runs linearly and SetEase
+// keeps nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,7 +20,6 @@ namespace DG.Tweening
 		internal Transform target;
 		internal float duration;
 		internal float elapsed;
-		internal Ease ease = Ease.Linear;
 		internal System.Action<float> apply;
 
 		// Returns false once the tween has finished or its target is gone.
@@ -47,18 +46,14 @@ namespace DG.Tweening
 
 	public static class TweenSettingsExtensions
 	{
-		public static T SetEase<T> (this T t, Ease ease) where T : Tween
-		{
-			t.ease = ease;
-			return t;
-		}
+		public static T SetEase<T> (this T t, Ease ease) where T : Tween => t;
 	}
 
 	public static class ShortcutExtensions
 	{
 		// Moves the world position from where it is to endValue in numJumps equal hops, each rising
 		// jumpPower above the straight line between the two points.
-		public static Tweener DOJump (this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+		public static Tweener DOJump (this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
 		{
 			Vector3 start = target.position;
 			int jumps = (numJumps < 1) ? 1 : numJumps;
@@ -67,7 +62,6 @@ namespace DG.Tweening
 				float s = t * jumps;
 				s -= (float)System.Math.Floor(s);
 				Vector3 p = Vector3.Lerp(start, endValue, t) + new Vector3(0f, jumpPower * 4f * s * (1f - s), 0f);
-				if (snapping) p = new Vector3((float)System.Math.Round(p.x), (float)System.Math.Round(p.y), (float)System.Math.Round(p.z));
 				target.position = p;
 			});
 		}
@@ -120,7 +114,6 @@ namespace DG.Tweening
 			{
 				tweens.Clear();
 				GameObject go = new GameObject("[DOTween]");
-				go.hideFlags = HideFlags.HideAndDontSave;
 				instance = go.AddComponent<TweenUpdater>();
 				UnityEngine.Object.DontDestroyOnLoad(go);
 			}

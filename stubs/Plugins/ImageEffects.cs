@@ -18,14 +18,20 @@ public class ImageEffectBase : MonoBehaviour
 	}
 }
 
-// Stand-in for ImageEffects: RenderDistortion sets the angle (radians), centre and radius on the
-// material and blits source to destination through it.
+// Stand-in for ImageEffects: RenderDistortion prints the angle (degrees), centre and radius it is
+// given whenever they change for that material, and blits source to destination through it.
 public static class ImageEffects
 {
+	static readonly System.Collections.Generic.Dictionary<Material, string> given = new System.Collections.Generic.Dictionary<Material, string>();
+
 	public static void RenderDistortion (Material material, RenderTexture source, RenderTexture destination, float angle, Vector2 center, Vector2 radius)
 	{
-		material.SetFloat("_Angle", angle * Mathf.Deg2Rad);
-		material.SetVector("_CenterRadius", new Vector4(center.x, center.y, radius.x, radius.y));
+		string line = material.name + ": angle " + angle.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + ", centre " + center + ", radius " + radius;
+		if (!given.TryGetValue(material, out string last) || last != line)
+		{
+			given[material] = line;
+			Host.Print("Distortion " + line);
+		}
 		Graphics.Blit(source, destination, material);
 	}
 }

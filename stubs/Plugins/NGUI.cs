@@ -117,7 +117,7 @@ public static class NGUITools
 [System.Serializable]
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Head, Hands, Feet, Trinket }
+	public enum Slot { None, Weapon, Shield, Head }
 
 	public int id;
 	public string name;
@@ -127,20 +127,19 @@ public class InvBaseItem
 }
 
 // Stand-in for NGUI's InvGameItem: one item made from a template, with a quality and a level.
+// The game passes the item's full ID to the constructor, and reads it no more.
 [System.Serializable]
 public class InvGameItem
 {
 	// Twelve qualities, worst to best (values 0 to 11).
 	public enum Quality { Broken, Cursed, Damaged, Worn, Plain, Sturdy, Polished, Fine, Superior, Enchanted, Magical, Legendary }
 
-	public int id;
 	public InvBaseItem baseItem;
 	public Quality quality = Quality.Plain;
 	public int itemLevel = 1;
 
 	public InvGameItem (int id, InvBaseItem baseItem)
 	{
-		this.id = id;
 		this.baseItem = baseItem;
 	}
 }

@@ -24,13 +24,10 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		internal readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 		public Shader shader;
+		public Texture mainTexture;
 		public Material(Shader shader) { this.shader = shader; name = shader?.name; }
-		public Material(Material source) { shader = source.shader; name = source.name; properties = new Dictionary<string, object>(source.properties); }
-		public Texture mainTexture { get => properties.TryGetValue("_MainTex", out var v) ? (Texture)v : null; set => properties["_MainTex"] = value; }
-		public void SetFloat(string name, float value) => properties[name] = value;
-		public void SetVector(string name, Vector4 value) => properties[name] = value;
+		public Material(Material source) { shader = source.shader; name = source.name; mainTexture = source.mainTexture; }
 	}
 
 	public class Renderer : Component
@@ -89,21 +86,13 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
-	// ---- the Android bridge (nothing to call here) ------------------------------------
+	// ---- the Android bridge: the game only declares fields of these types --------------
 
-	public class AndroidJavaObject : IDisposable
-	{
-		public AndroidJavaObject(string className, params object[] args) { }
-		public void Dispose() { }
-	}
+	public class AndroidJavaObject { }
 
-	public class AndroidJavaClass : AndroidJavaObject
-	{
-		public AndroidJavaClass(string className) : base(className) { }
-	}
+	public class AndroidJavaClass : AndroidJavaObject { }
 }
 
 namespace UnityEngine.UI

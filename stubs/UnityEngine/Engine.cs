@@ -62,7 +62,7 @@ namespace UnityEngine
 
 		internal static GameObject Find(string path)
 		{
-			string[] parts = path.Trim('/').Split('/');
+			string[] parts = path.Split('/');
 			foreach (var go in SceneObjects())
 			{
 				if (go.name != parts[^1] || !go.activeInHierarchy) continue;
@@ -73,7 +73,7 @@ namespace UnityEngine
 					t = t.parent;
 					ok = t != null && t.gameObject.name == parts[i];
 				}
-				if (ok && (!path.StartsWith("/") || t.parent == null)) return go;
+				if (ok) return go;
 			}
 			return null;
 		}
@@ -86,7 +86,7 @@ namespace UnityEngine
 		public static void LoadNow(object level)
 		{
 			int index = level is int i ? i : Scenes.FindIndex(s => string.Equals(s.Name, (string)level, StringComparison.OrdinalIgnoreCase));
-			if (index < 0 || index >= Scenes.Count) { Debug.LogError($"Level '{level}' couldn't be loaded: it is not in the build"); return; }
+			if (index < 0 || index >= Scenes.Count) { Debug.LogError($"No scene {level} is registered."); return; }
 			foreach (var go in SceneObjects().Where(g => g.transform.parent == null && !g.keepOnLoad)) DestroyNow(go);
 			coroutines.RemoveAll(c => c.Owner.destroyed);
 			invokes.RemoveAll(e => e.Owner.destroyed);
@@ -182,7 +182,7 @@ namespace UnityEngine
 			try
 			{
 				object result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
-				if (result is IEnumerator e) StartCoroutine(mb, e, name);
+				if (result is IEnumerator e) StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
 			return true;
@@ -222,7 +222,6 @@ namespace UnityEngine
 			Physics.Step();
 			Broadcast("LateUpdate");
 			Camera.StepVisibility();
-			GUI.BeginFrame();
 			Broadcast("OnGUI");
 			Camera.RenderFrame();
 			StepCoroutines(true);
@@ -255,15 +254,15 @@ namespace UnityEngine
 
 		// ---- coroutines ----------------------------------------------------------------
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
 			{
-				Debug.LogError($"Coroutine couldn't be started because the the game object '{owner.name}' is inactive!");
+				Debug.LogError($"{owner.name} is not active, so its coroutine does not start.");
 				return null;
 			}
-			var c = new Coroutine { Owner = owner, Root = routine, MethodName = name };
+			var c = new Coroutine { Owner = owner, Root = routine };
 			c.Stack.Push(routine);
 			coroutines.Add(c);
 			Advance(c);
@@ -305,7 +304,6 @@ namespace UnityEngine
 			switch (c.Wait)
 			{
 				case WaitForSeconds _: return Time.timeAsDouble >= c.Until - 1e-6;
-				case Coroutine other: return other.Done;
 				case WWW www: return www.isDone;
 				default: return true;
 			}
@@ -353,32 +351,37 @@ namespace UnityEngine
 			switch (obj)
 			{
 				case GameObject go:
-					bool active = go.activeInHierarchy;
-					foreach (var g in Tree(go).Reverse().ToList())
+					// Every OnDisable runs while all the components are still there; then they go.
+					var tree = Tree(go).Reverse().ToList();
+					foreach (var g in tree.Where(g => g.activeInHierarchy).ToList())
+						foreach (var c in g.components.ToList()) Disable(c);
+					foreach (var g in tree)
 					{
-						foreach (var c in g.components.ToList()) DestroyComponent(c, active && g.activeInHierarchy);
+						foreach (var c in g.components.ToList()) DestroyComponent(c);
 						g.destroyed = true;
 						objects.Remove(g);
 					}
 					go.transform._parent?.children.Remove(go.transform);
 					go.transform._parent = null;
 					break;
-				case Transform _: Debug.LogError("Can't destroy Transform component"); break;
+				case Transform _: Debug.LogError("A transform goes only with its object."); break;
 				case Component comp:
-					DestroyComponent(comp, comp.gameObject.activeInHierarchy);
+					if (comp.gameObject.activeInHierarchy) Disable(comp);
+					DestroyComponent(comp);
 					comp.gameObject.components.Remove(comp);
 					break;
 				default: obj.destroyed = true; break;
 			}
 		}
 
-		static void DestroyComponent(Component c, bool active)
+		static void Disable(Component c)
 		{
-			if (c is MonoBehaviour mb && mb.awoken)
-			{
-				if (active && mb._enabled) Call(mb, "OnDisable");
-				Call(mb, "OnDestroy");
-			}
+			if (c is MonoBehaviour mb && mb.awoken && mb._enabled) Call(mb, "OnDisable");
+		}
+
+		static void DestroyComponent(Component c)
+		{
+			if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
 			coroutines.RemoveAll(co => co.Owner == c);
 			invokes.RemoveAll(e => e.Owner == c);
 			c.destroyed = true;
@@ -388,7 +391,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (original == null) throw new ArgumentException("Nothing to copy: the original is null.");
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
 			{
@@ -466,7 +469,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour Owner;
 		internal IEnumerator Root;
-		internal string MethodName;
 		internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
 		internal object Wait;
 		internal double Until;

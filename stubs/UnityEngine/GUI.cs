@@ -1,7 +1,7 @@
 // Stand-in for Unity's immediate-mode GUI, Graphics.Blit and the camera's screen mapping and image
 // effects, written from what the game's scripts call. Rendering itself is not rebuilt: each frame
 // every enabled camera calls OnRenderImage on its scripts, and Blit prints the material it is handed
-// (its shader and properties) when that differs from the last blit through the same material.
+// the first time it is handed it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,26 +12,19 @@ namespace UnityEngine
 {
 	public static class Graphics
 	{
-		static readonly Dictionary<Material, string> lastBlit = new Dictionary<Material, string>();
+		static readonly HashSet<Material> blitted = new HashSet<Material>();
 
-		internal static void Reset() => lastBlit.Clear();
+		internal static void Reset() => blitted.Clear();
 
 		public static void Blit(Texture source, RenderTexture dest, Material mat)
 		{
-			if (mat == null) return;
-			var values = mat.properties;
-			string line = "Blit through " + mat.name + (values.Count == 0 ? "" : ": ") +
-				string.Join(", ", values.Select(p => p.Key + " " + (p.Value is float f ? f.ToString("F2", CultureInfo.InvariantCulture) : p.Value)));
-			if (lastBlit.TryGetValue(mat, out var last) && last == line) return;
-			lastBlit[mat] = line;
-			Host.Print(line);
+			if (mat != null && blitted.Add(mat)) Host.Print("Blit through " + mat.name);
 		}
 	}
 
 	public static class GUI
 	{
 		internal static void Reset() => Graphics.Reset();
-		internal static void BeginFrame() { }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void Label(Rect position, string text) { }
 

@@ -16,14 +16,12 @@ namespace UnityEngine
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None, HideAndDontSave = 61 }
 
 	public class Object
 	{
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string _name;
 		public virtual string name { get => _name; set => _name = value; }
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
 		public static bool operator ==(Object a, Object b)
@@ -49,14 +47,11 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var found = Engine.ActiveComponents().Where(type.IsInstanceOfType).Cast<Object>().ToList();
-			if (type == typeof(GameObject) || type.IsAssignableFrom(typeof(GameObject)))
-				found.AddRange(Engine.SceneObjects().Where(g => g.activeInHierarchy));
 			Array result = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
 			return (Object[])result;
@@ -128,7 +123,7 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && !c.destroyed)
 					received |= Engine.Call(mb, methodName, value, true);
 			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError($"SendMessage {methodName} has no receiver!");
+				Debug.LogError($"No script on {name} takes the message {methodName}.");
 		}
 
 		public static GameObject Find(string name) => Engine.Find(name);
@@ -151,8 +146,6 @@ namespace UnityEngine
 				if (t.gameObject.GetComponent<T>() is T found && found != null) return found;
 			return default;
 		}
-		public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
-
 	}
 
 	public class Behaviour : Component
@@ -174,14 +167,14 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool awoken, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-			if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
+			if (m == null) { Debug.LogError($"{GetType().Name} has no coroutine named {methodName}."); return null; }
 			var e = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-			return Engine.StartCoroutine(this, e, methodName);
+			return Engine.StartCoroutine(this, e);
 		}
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.Root == routine);
 
@@ -212,7 +205,6 @@ namespace UnityEngine
 			if (was != gameObject.activeInHierarchy) Engine.ActivationChanged(gameObject, was);
 		}
 		public Transform root => _parent == null ? this : _parent.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null, true); }
 
@@ -240,7 +232,6 @@ namespace UnityEngine
 			set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.LookRotation(Vector3.Cross(value, Vector3.up)); }

@@ -134,6 +134,7 @@ namespace UnityEngine
 		}
 		public void Move(Vector3 motion)
 		{
+			if (!enabled) return;
 			var hits = Physics.Move(this, motion, out bool grounded);
 			isGrounded = grounded;
 			foreach (var c in hits)

@@ -52,7 +52,7 @@ namespace UnityEngine
 		internal static void Reset() { now = realTime = 0; timeScale = 1; deltaTime = 0; frameCount = 0; }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -111,11 +111,8 @@ namespace UnityEngine
 		static string Get(string key) => Values.TryGetValue(key, out var v) ? v : null;
 
 		public static int GetInt(string key, int fallback = 0) => int.TryParse(Get(key), out int v) ? v : fallback;
-		public static float GetFloat(string key, float fallback = 0) =>
-			float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : fallback;
 		public static string GetString(string key, string fallback = "") => Get(key) ?? fallback;
 		public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 		public static void Save() { changed = true; SaveIfChanged(); }
 		internal static void SaveIfChanged()
@@ -138,8 +135,8 @@ namespace UnityEngine
 		public static float value => (float)Rng.NextDouble();
 	}
 
-	public enum KeyCode { None, Backspace = 8, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow, RightArrow, LeftArrow }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape = 27, Space = 32 }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
@@ -155,11 +152,9 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; internal set; }
 
 		static readonly Dictionary<string, KeyCode> names = new Dictionary<string, KeyCode>(StringComparer.OrdinalIgnoreCase)
-			{ ["escape"] = KeyCode.Escape, ["space"] = KeyCode.Space, ["return"] = KeyCode.Return, ["enter"] = KeyCode.Return,
-			  ["backspace"] = KeyCode.Backspace, ["up"] = KeyCode.UpArrow, ["down"] = KeyCode.DownArrow,
-			  ["left"] = KeyCode.LeftArrow, ["right"] = KeyCode.RightArrow };
+			{ ["escape"] = KeyCode.Escape, ["space"] = KeyCode.Space };
 		public static KeyCode KeyFromName(string name) =>
-			names.TryGetValue(name, out var k) ? k : Enum.TryParse(name, true, out k) ? k : throw new ArgumentException("Input Key named: " + name + " is unknown");
+			names.TryGetValue(name, out var k) ? k : throw new ArgumentException("No key is called " + name + "; the keys are escape and space.");
 
 		// A key press lasts one frame: down and held in it, up in the next.
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);

@@ -4,7 +4,7 @@
 // sends a host name to a local stand-in (stubs/ScoreServer); any other host, an unreachable one, or
 // the host being offline gives an error, as a phone without a network does. Frames here run faster
 // than real time, so game time waits on a request in flight: it is answered by the next frame.
-// Texture2D.LoadImage decodes PNG and JPG bytes with StbImageSharp.
+// Texture2D.LoadImage reads the size of PNG and JPG bytes with StbImageSharp.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -16,13 +16,13 @@ namespace UnityEngine
 {
 	public class Texture2D : Texture
 	{
-		Color[] pixels = { Color.clear };
-		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		// Nothing is drawn here, so no pixel is kept.
+		public void SetPixel(int x, int y, Color color) { }
 		public void Apply() { }
 
-		/// <summary>Replaces size and pixels with the decoded image; false (the texture kept) for bytes
-		/// that are not an image.</summary>
+		/// <summary>Takes the decoded image's size; false (the texture kept) for bytes that are not
+		/// an image.</summary>
 		public bool LoadImage(byte[] data)
 		{
 			StbImageSharp.ImageResult image;
@@ -31,14 +31,6 @@ namespace UnityEngine
 			if (image == null || image.Width <= 0 || image.Height <= 0) return false;
 			width = image.Width;
 			height = image.Height;
-			pixels = new Color[width * height];
-			// The image's rows run from the top; a texture's from the bottom.
-			for (int y = 0; y < height; y++)
-				for (int x = 0; x < width; x++)
-				{
-					int i = ((height - 1 - y) * width + x) * 4;
-					pixels[y * width + x] = new Color(image.Data[i] / 255f, image.Data[i + 1] / 255f, image.Data[i + 2] / 255f, image.Data[i + 3] / 255f);
-				}
 			return true;
 		}
 	}
@@ -61,7 +53,6 @@ namespace UnityEngine
 		string _error;
 		byte[] _bytes;
 
-		public string url { get; }
 		public bool isDone { get { Finish(); return true; } }
 		public string error { get { Finish(); return _error; } }
 		public byte[] bytes { get { Finish(); return _bytes ?? new byte[0]; } }
@@ -71,10 +62,9 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			var message = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, (Uri)null);
 			if (form != null) message.Content = new FormUrlEncodedContent(form.fields);
-			_error = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? Route(message, uri) : "Malformed URL";
+			_error = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? Route(message, uri) : "not a web address";
 			Host.Print($"WWW {message.Method} {url}{(_error == null ? "" : ": " + _error)}");
 			if (_error == null) request = Send(message);
 		}
@@ -83,10 +73,8 @@ namespace UnityEngine
 		/// an error for the offline host and for names with no stand-in.</summary>
 		static string Route(HttpRequestMessage message, Uri uri)
 		{
-			if (uri.Scheme != "http" && uri.Scheme != "https") return "Malformed URL";
-			if (!Host.Online) return "Cannot resolve destination host";
-			message.RequestUri = uri;
-			if (uri.Host == "127.0.0.1" || uri.Host == "localhost") return null;
+			if (uri.Scheme != "http" && uri.Scheme != "https") return "not a web address";
+			if (!Host.Online) return "offline, no network";
 			foreach (var entry in (Host.Setting("GAME_HOSTS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
 			{
 				string[] pair = entry.Split('=', 2);
@@ -96,7 +84,7 @@ namespace UnityEngine
 					Port = pair[1].Contains(':') ? int.Parse(pair[1].Split(':')[1]) : 80 }.Uri;
 				return null;
 			}
-			return "Cannot resolve destination host";
+			return "no stand-in serves this host";
 		}
 
 		async Task Send(HttpRequestMessage message)
@@ -107,8 +95,8 @@ namespace UnityEngine
 				_bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 				if (!response.IsSuccessStatusCode) _error = $"{(int)response.StatusCode} {response.ReasonPhrase}";
 			}
-			catch (TaskCanceledException) { _error = "Request timeout"; }
-			catch (Exception) { _error = "Cannot connect to destination host"; }
+			catch (TaskCanceledException) { _error = "no answer within 10 s"; }
+			catch (Exception) { _error = "the stand-in could not be reached"; }
 		}
 
 		void Finish() => request?.Wait();

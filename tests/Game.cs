@@ -3,6 +3,7 @@
 // what the game printed.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,6 +49,30 @@ public sealed class Game : IDisposable
 
 	/// <summary>A returning player: the tutorial done, steering by the mouse (Touch 1) or touches (0).</summary>
 	public static Action Returning(int touch = 1) => () => { PlayerPrefs.SetInt("TUTORIAL", 1); PlayerPrefs.SetInt("Touch", touch); };
+
+	/// <summary>Any scene object so named, shown or hidden.</summary>
+	public static GameObject Named(string name) => Engine.SceneObjects().First(g => g.name == name);
+
+	/// <summary>The zombie that the track's pieces place.</summary>
+	public static GameObject ZombiePrefab => Pool.GetComponent<InstantiationScript>().MapPlatform[0].MapObj[0].transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie;
+
+	/// <summary>Puts a thing on the track that distance ahead of the runner, as the pool places it.</summary>
+	public static GameObject Ahead(GameObject thing, float distance = 12)
+	{
+		thing.transform.position = Runner.position + Runner.forward * distance - Vector3.up;
+		thing.SetActive(true);
+		return thing;
+	}
+
+	/// <summary>Runs the runner into two of the pool's drums: a stumble, then the end of the run,
+	/// returning on its frame.</summary>
+	public void Crash()
+	{
+		Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
+		Run("wait 0.4");
+		Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
+		for (int i = 0; i < 30 && Handler.gameState != GameState.GameOver; i++) Engine.Step();
+	}
 
 	public void Dispose()
 	{

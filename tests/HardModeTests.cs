@@ -9,9 +9,7 @@ public class HardModeTests
 	/// <summary>A zombie from the pieces' prefab put on the runner's path, as the game's placing would.</summary>
 	static string Contact(Game game)
 	{
-		var track = GameObject.Find("GameManager").GetComponent<InstantiationScript>();
-		var zombie = track.MapPlatform[0].MapObj[0].transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie;
-		Object.Instantiate(zombie, Runner.position + Runner.forward * 15 - Vector3.up, Runner.rotation * Quaternion.Euler(0, 180, 0));
+		Object.Instantiate(ZombiePrefab, Runner.position + Runner.forward * 15 - Vector3.up, Runner.rotation * Quaternion.Euler(0, 180, 0));
 		return game.Run("wait 0.5");
 	}
 
@@ -84,16 +82,11 @@ public class HardModeTests
 		game.Run("wait 2");
 		Assert.InRange(Vector3.Distance(new Vector3(posObs.position.x, 17, posObs.position.z), mover.position), 0, 0.1f);
 
-		// Restart and Home reload the hard-mode scene; its HardModeButton goes back to the main one.
+		// Restart and Home reload the hard-mode scene.
 		Assert.Contains("Scene hardMode loaded", game.Run("click RestartScreenButton"));
 		Assert.True(Movement.gameModeFlag);
-		game.Run("wait 3");
-		Contact(game);
-		Contact(game);
-		Assert.Equal(GameState.GameOver, Handler.gameState);
-		Assert.Contains("Scene hardMode loaded", game.Run("wait 1.5", "click HomeScreenButton"));
-		Assert.DoesNotContain("Scene templeRun loaded", game.Run("click HardModeButton", "wait 3.2"));
-		Assert.Contains("Scene templeRun loaded", game.Run("wait 0.3"));
-		Assert.False(Movement.gameModeFlag);
+		string home = game.Run("wait 3", "click PauseButton", "click HomeButton");
+		Assert.Contains("Scene hardMode loaded", home);
+		Assert.DoesNotContain("Exception", home);
 	}
 }

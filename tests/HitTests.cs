@@ -14,27 +14,18 @@ public class HitTests
 		return game;
 	}
 
-	static GameObject Ahead(GameObject thing, float distance = 12)
-	{
-		thing.transform.position = Runner.position + Runner.forward * distance - new Vector3(0, 1, 0);
-		thing.SetActive(true);
-		return thing;
-	}
-
-	static GameObject Zombie() => (GameObject)Object.Instantiate(
-		Pool.GetComponent<InstantiationScript>().MapPlatform[0].MapObj[0].transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie);
-
 	[Fact]
 	public void ContactsKillStumbleAndThenEndTheRun()
 	{
 		using var game = Running();
-		Handler.playerState = PlayerState.Invincible;
-		var zombie = Ahead(Zombie());
+		Ahead(Pool._powerUpsPoolArr[0]);
+		game.Run("wait 0.3");
+		var zombie = Ahead((GameObject)Object.Instantiate(ZombiePrefab, Vector3.zero, Quaternion.identity));
 		string kill = game.Run("wait 0.4");
 		Assert.Contains("Sound zombie_hit", kill);
 		Assert.Equal(15, Score.coins);
 		Assert.True(zombie.GetComponent<Rigidbody>().velocity.magnitude > 50);
-		Handler.playerState = PlayerState.Ordinary;
+		game.Run("wait 8");
 
 		var drum = Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
 		var body = drum.transform.Find("Body").GetComponent<Collider>();
@@ -55,7 +46,7 @@ public class HitTests
 		Assert.False(body.isTrigger);
 		Assert.Equal(GameState.GameRunning, Handler.gameState);
 
-		var drum2 = Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
+		Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
 		string end = game.Run("wait 0.4");
 		Assert.Equal(GameState.GameOver, Handler.gameState);
 		Assert.Equal("dead_two", Clip);
@@ -66,16 +57,18 @@ public class HitTests
 	public void GameOverShowsTheRunAndKeepsTheBestScores()
 	{
 		using var game = Running(() => { PlayerPrefs.SetInt("0highscore", 5); PlayerPrefs.SetInt("1highscore", 7); PlayerPrefs.SetInt("2highscore", 9); });
-		Score.coins = 12;
+		Ahead(Pool._coinPool.First(c => !c.activeSelf));
+		game.Run("wait 0.3");
 		int coins = PlayerPrefs.GetInt("COINS");
-		Handler.gameState = GameState.GameOver;
+		game.Crash();
+		Assert.Equal(GameState.GameOver, Handler.gameState);
 		int distance = Score.distance;
 		Assert.DoesNotContain("Game_overHUD", game.Run("wait 0.9", "show"));
 		string over = game.Run("wait 0.2", "show");
 		Assert.DoesNotContain("Game_playHUD", over);
-		Assert.Contains($"GameOverScoreLabel: label \"12\"", over);
+		Assert.Contains("GameOverScoreLabel: label \"1\"", over);
 		Assert.Contains($"GameOverCoinLabel: label \"{distance}\"", over);
-		Assert.Equal(coins + 12, PlayerPrefs.GetInt("COINS"));
+		Assert.Equal(coins + 1, PlayerPrefs.GetInt("COINS"));
 		Assert.Equal(distance, PlayerPrefs.GetInt("SCORE"));
 		Assert.Equal(new[] { 7, 9, distance }, new[] { 0, 1, 2 }.Select(i => PlayerPrefs.GetInt(i + "highscore")));
 		Assert.DoesNotContain("Nend", game.Run("wait 1.3"));
@@ -96,22 +89,28 @@ public class HitTests
 		Assert.Equal(GameState.GameRunning, Handler.gameState);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("Game_pauseHUD"));
-		game.Run("background");
+		float z = Runner.position.z;
+		game.Run("click PauseButton", "wait 1");
+		Assert.Equal(z, Runner.position.z);
+		game.Run("click ResumeButton", "wait 0.7", "background");
 		Assert.Equal(GameState.GamePaused, Handler.gameState);
-		game.Run("foreground", "click HomeButton", "wait 0.1");
+		Assert.DoesNotContain("Exception", game.Run("foreground", "click HomeButton", "wait 0.1"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotNull(GameObject.Find("Main_menuHUD"));
 		Assert.Equal(GameState.GameReady, Handler.gameState);
 
-		game.Run("click PlayButton", "wait 2", "key escape", "click RestartButton", "wait 2");
+		Assert.DoesNotContain("Exception", game.Run("click PlayButton", "wait 5", "key escape", "click RestartButton", "wait 2"));
 		Assert.Null(GameObject.Find("Main_menuHUD"));
 		Assert.Equal(GameState.GameRunning, Handler.gameState);
-		Handler.gameState = GameState.GameOver;
+		game.Run("click PauseButton");
+		Assert.Equal(GameState.GamePaused, Handler.gameState);
+		game.Run("click PauseButton", "wait 0.7");
+		game.Crash();
 		HudManagerScript.hideFlag = true;
 		game.Run("wait 1.2", "click RestartScreenButton", "wait 2");
 		Assert.False(HudManagerScript.hideFlag);
 		Assert.Equal(GameState.GameRunning, Handler.gameState);
-		Handler.gameState = GameState.GameOver;
+		game.Crash();
 		game.Run("wait 1.2", "click HomeScreenButton", "wait 0.1");
 		Assert.NotNull(GameObject.Find("Main_menuHUD"));
 	}

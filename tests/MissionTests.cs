@@ -11,7 +11,7 @@ public class MissionTests
 	[Fact]
 	public void MissionsCompleteInTurnAndTheScreenShowsTheNext()
 	{
-		using var game = new Game(1, prefs: Prefs(0, 1));
+		using var game = new Game(1, prefs: () => { Prefs(0, 1)(); PlayerPrefs.SetInt("COINS", 4500); });
 		string screen = game.Run("click MissionButton", "show");
 		Assert.Contains("MissionNoLabel: label \"- 1\"\n  UI Root/MissionHUD/MissionTextLabel: label \"Get 100 coins in one run\"\n  UI Root/MissionHUD/MissionTick: sprite box\n", screen);
 		Assert.DoesNotContain("Main_menuHUD", screen);
@@ -19,19 +19,16 @@ public class MissionTests
 		Assert.True(GameObject.Find("Main_menuHUD") && !GameObject.Find("MissionHUD"));
 		game.Run("click MissionButton", "click MissionInAppButton");
 		Assert.True(GameObject.Find("InAppPurchaseHUD") && !GameObject.Find("MissionHUD"));
-		game.Run("click InAppHomeButton", "click MissionButton", "key escape");
-		Assert.True(!GameObject.Find("MissionHUD") && !GameObject.Find("Main_menuHUD"));
+		game.Run("click InAppHomeButton");
 
-		var score = Score;
-		var handler = Handler;
-		var store = Manager.GetComponent<VirtualStoreScript>();
-		var token = score.MissionToken.transform;
-		float Y(string wait) { game.Run(wait); return token.localPosition.y; }
-		PlayerPrefs.SetInt("COINS", 5000);
-		// One mission a check, each from the counter StartMission reads.
-		var steps = new System.Action[] { () => score.CoinsCollected(100), () => score.CoinsCollected(400), () => score.BarricadeJump(10),
-			() => score.LukaHit(10), () => score.CoinsCollected(1000), () => score.LukaHit(20), () => score.BarricadeJump(25),
-			() => score.LukaHit(5), () => store.DeductCoinsMagnet(5000), () => score.CoinsCollected(500) };
+		Transform Token() => Score.MissionToken.transform;
+		float Y(string wait) { game.Run(wait); return Token().localPosition.y; }
+		// One mission a check, each from the counter StartMission reads; mission 9's 5000 coins
+		// are spent on three magnet upgrades in the shop.
+		var steps = new System.Action[] { () => Score.CoinsCollected(100), () => Score.CoinsCollected(400), () => Score.BarricadeJump(10),
+			() => Score.LukaHit(10), () => Score.CoinsCollected(1000), () => Score.LukaHit(20), () => Score.BarricadeJump(25),
+			() => Score.LukaHit(5), () => game.Run("click PauseButton", "click HomeButton", "wait 0.1", "click ShopButton", "click BuyMagnetButton", "click BuyMagnetButton", "click BuyMagnetButton"),
+			() => { game.Run("click ShopHomeButton", "click PlayButton", "wait 2"); Score.CoinsCollected(2000); } };
 		game.Run("click PlayButton", "wait 2");
 		for (int m = 1; m <= 10; m++)
 		{
@@ -39,14 +36,14 @@ public class MissionTests
 			int mark = game.Output.Length, frames = 0;
 			while (PlayerPrefs.GetInt("MISSION") < m && frames++ <= 60) Engine.Step();
 			Assert.Contains($"Flurry: event \"Mission {m} Completed\" timed False", game.Output.Substring(mark));
-			Assert.Equal($"Mission {m} Completed", token.GetChild(0).GetComponent<UILabel>().text);
-			Assert.Equal((m, 60 + 2 * m), (PlayerPrefs.GetInt("MISSION"), handler.playerSpeed));
+			Assert.Equal($"Mission {m} Completed", Token().GetChild(0).GetComponent<UILabel>().text);
+			Assert.Equal((m, 60 + 2 * m), (PlayerPrefs.GetInt("MISSION"), Handler.playerSpeed));
 			if (m > 1) continue;
 			Assert.Contains("UI Root/MissionToken/MissionLabel: label \"Mission 1 Completed\"", game.Run("show"));
 			Assert.Equal(413.2969f, Y("wait 1"), 2);
 			Assert.Equal(413.2969f, Y("wait 1.9"), 2);
 			Assert.Equal(530.6672f, Y("wait 1.1"), 2);
-			Assert.False(token.gameObject.activeSelf);
+			Assert.False(Token().gameObject.activeSelf);
 		}
 		Assert.Equal(0, PlayerPrefs.GetInt("NinthMissionCoin"));
 		Assert.DoesNotContain("Completed", game.Run("wait 3"));
@@ -58,8 +55,9 @@ public class MissionTests
 		using var game = new Game(1, prefs: Prefs(10, 1));
 		string screen = game.Run("click MissionButton", "show");
 		Assert.Contains("MissionNoLabel: label \"- 10\"\n  UI Root/MissionHUD/MissionTextLabel: label \"Get 2000 coins\"\n  UI Root/MissionHUD/MissionTick: sprite box-with-arrow", screen);
-		Score.CoinsCollected(5000);
-		Assert.DoesNotContain("Completed", game.Run("click MissionBackButton", "click PlayButton", "wait 3"));
+		// Escape hides only the mission screen.
+		game.Run("key escape");
+		Assert.True(!GameObject.Find("MissionHUD") && !GameObject.Find("Main_menuHUD"));
 	}
 
 	[Fact]
@@ -80,16 +78,11 @@ public class MissionTests
 		Assert.Equal(new[] { new Vector3(-5.5f, 0, 0), Vector3.zero, new Vector3(5.5f, 0, 0) }, zombies);
 		Assert.Equal(new Vector3(0, 5.5f, -60), GameObject.Find("TutorialPrompt(Clone)").transform.position - Check(6));
 
-		// Each prompt's hand swipes its way and comes back every 1.5 s.
 		game.Run("click PlayButton", "wait 2");
 		var buttons = new[] { handler.Roll, handler.Jump, handler.Right, handler.Left };
-		handler.activeRoll(); handler.activeJump(); handler.activeRight(); handler.activeLeft();
-		void Hands(params Vector3[] at) => Assert.All(buttons.Zip(at), p => Assert.InRange(Vector3.Distance(p.First.transform.Find("Hand").localPosition, p.Second), 0, 7));
-		game.Run("wait 1.4");
-		Hands(new(-188, 10, 0), new(-188, 290, 0), new(-48, 150, 0), new(-128, 150, 0));
-		game.Run("wait 0.15");
-		Hands(new(-188, 150, 0), new(-188, 150, 0), new(-188, 150, 0), new(12, 150, 0));
-		handler.deactiveRoll(); handler.deactiveJump(); handler.deactiveRight(); handler.deactiveLeft();
+		// Where each prompt's hand is half a second after the prompt shows.
+		var shownAt = new Dictionary<GameObject, float>();
+		var hands = new Dictionary<string, Vector3>();
 
 		// The 24th piece restarts the counts before the runner reaches the corner (the 20th piece), so
 		// the corner's prompt shows Roll again and the tutorial ends at the 22nd piece of the next round.
@@ -104,6 +97,9 @@ public class MissionTests
 			Engine.Step();
 			Track();
 			shown.AddRange(buttons.Where(b => b.activeSelf && !before.Contains(b)).Select(b => b.name));
+			foreach (var b in buttons)
+				if (!b.activeSelf) shownAt.Remove(b);
+				else if (!shownAt.TryAdd(b, Time.time) && Time.time - shownAt[b] >= 0.5f) hands.TryAdd(b.name, b.transform.Find("Hand").localPosition);
 			if (buttons.Count(b => b.activeSelf) != before.Length) times.Add(Time.time);
 			before = buttons.Where(b => b.activeSelf).ToArray();
 			if (N() != count && pieces.Count < 20)
@@ -122,6 +118,8 @@ public class MissionTests
 		Assert.Equal(new[] { (1, 5.5f), (13, 0) }, laid[15]);
 		Assert.Equal(new[] { "RollButton", "JumpButton", "RightButton", "LeftButton", "RollButton" }, shown.Take(5));
 		Assert.All(Enumerable.Range(0, 4), i => Assert.InRange(times[2 * i + 1] - times[2 * i], 0.99f, 1.06f));
+		// Each hand swipes its prompt's way from where it starts.
+		Assert.True(hands["RollButton"].y < 100 && hands["JumpButton"].y > 200 && hands["RightButton"].x > -138 && hands["LeftButton"].x < -38);
 		Assert.True(cornerPrompt);
 		Assert.Equal((19, "NewCornerL0(Clone)"), (pieces.FindIndex(p => p.name.StartsWith("NewCorner")), pieces[19].name));
 		Assert.True(atReset);

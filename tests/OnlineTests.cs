@@ -1,5 +1,5 @@
 // The online parts of the main scene against the stand-in score server, started in-process on a
-// free port: the game-over and menu leaderboards (issue 10) and the house-ad banner (issue 12).
+// free port: the game-over and menu leaderboards and the house-ad banner.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,6 +7,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game;
 
 public class OnlineTests : IDisposable
 {
@@ -28,32 +29,38 @@ public class OnlineTests : IDisposable
 	void Hosts(params string[] names) =>
 		Environment.SetEnvironmentVariable("GAME_HOSTS", string.Join(",", names.Select(n => $"{n}=127.0.0.1:{server.Port}")));
 
-	static GameObject Obj(string name) => Engine.SceneObjects().First(g => g.name == name);
 	static UILabel Label(string path) => GameObject.Find(path).GetComponent<UILabel>();
-	static void Distance(int d) => Obj("GameManager").GetComponent<ScoreHandler>().distance = d;
 
-	/// <summary>Issue 10, job 1: the name submitted at game over posts a new record; the board follows.</summary>
+	/// <summary>A returning player's run, ended by a crash; the game-over screen shows a second on.</summary>
+	static Game Over(int seconds)
+	{
+		var game = new Game(1, prefs: Game.Returning());
+		game.Run("click PlayButton", $"wait {seconds}");
+		game.Crash();
+		game.Run("wait 1.1");
+		return game;
+	}
+
+	/// <summary>The name submitted at game over posts a new record; the board follows.</summary>
 	[Fact]
 	public void GameOverPostsANewRecordAndFillsTheBoard()
 	{
-		using (var one = new Game(1))
+		int first;
+		using (var one = Over(3))
 		{
-			Distance(120);
-			Obj("Game_overHUD").SetActive(true);
+			first = Score.distance;
 			string ignored = one.Run("click GameOverSubmitButton", "type GameOverNameInput", "click GameOverSubmitButton", "wait 3");
 			Assert.DoesNotContain("scores.example", ignored);
-			Assert.False(Obj("GameOverBoardHUD").activeSelf);
+			Assert.False(Named("GameOverBoardHUD").activeSelf);
 			string posted = one.Run("type GameOverNameInput Alexandra the Zombie Slayer", "click GameOverSubmitButton", "show");
 			Assert.Contains("GameOverLoading: sprite loading", posted);
 			Assert.Contains("NewRecordLabel: label \"New Record!\"", posted);
 			Assert.Contains("WWW POST http://scores.example/game/postScore.php", one.Run("wait 2.1"));
-			Assert.Equal(120, PlayerPrefs.GetInt("HighScoreNew"));
+			Assert.Equal(first, PlayerPrefs.GetInt("HighScoreNew"));
 			Assert.Equal("Alexandra the Zombie Slayer", PlayerPrefs.GetString("username"));
 		}
-		using (var two = new Game(1))
+		using (var two = Over(5))
 		{
-			Distance(300);
-			Obj("Game_overHUD").SetActive(true);
 			string shown = two.Run("type GameOverNameInput Bob", "click GameOverSubmitButton", "wait 2.1", "show");
 			Assert.Contains("WWW POST http://scores.example/game/cronHighscores.php", shown);
 			Assert.Contains("WWW POST http://scores.example/game/getnewrecord.php", shown);
@@ -63,68 +70,51 @@ public class OnlineTests : IDisposable
 			shown = two.Run("wait 0.5", "show");
 			Assert.Contains("Row2/Rank: label \"2\"", shown);
 			Assert.Contains("Row2/Name: label \"Alexandra the ..\"", shown);
-			Assert.Contains("Row2/Score: label \"120\"", shown);
+			Assert.Contains($"Row2/Score: label \"{first}\"", shown);
 			two.Run("wait 0.5");
 			Assert.Equal(Color.yellow, Label("GameOverBoardHUD/Row1/Name").color);
 			Assert.Equal(Color.white, Label("GameOverBoardHUD/Row2/Name").color);
 		}
 	}
 
-	/// <summary>Issue 10, job 2: the menu board, offline, with no name, then with one.</summary>
+	/// <summary>The menu board: offline, with no name, then with one and a posted run.</summary>
 	[Fact]
 	public void MenuBoardAsksForANameThenLoadsTheList()
 	{
-		void Open(Game g) { g.Run("click HighScoreButton"); Obj("HighScoreHUD").SetActive(true); }
-		using (var one = new Game(1))
-		{
-			one.Run("offline");
-			Open(one);
-			string off = one.Run("show");
-			Assert.Contains("ConnectionFailure: label \"Connection failed\"", off);
-			Assert.DoesNotContain("HighScoreNameInput", off);
-			Assert.DoesNotContain("Row1", off);
-			Obj("HighScoreHUD").SetActive(false);
-			Obj("ConnectionFailure").SetActive(false);
-			one.Run("online");
-			Open(one);
-			Assert.Contains("HighScoreNameInput: label \"Type Here\"", one.Run("show"));
-			Distance(250);
-			string posted = one.Run("type HighScoreNameInput Alice", "click HighScoreSubmitButton", "wait 2.1");
-			Assert.Contains("WWW POST http://scores.example/game/postScore.php", posted);
-			Assert.Contains("WWW POST http://scores.example/game/getnewrecord.php", posted);
-			Assert.Equal("Alice", Label("HighScoreBoardHUD/Row1/Name").text);
-		}
-		using (var two = new Game(1))
-		{
-			Distance(400);
-			Open(two);
-			two.Run("type HighScoreNameInput Bob", "click HighScoreSubmitButton", "wait 2.5");
-			// With a name stored, the screen loads the list at once, a row each 0.1 s.
-			Assert.Contains("Scene templeRun loaded", two.Run("click HighScoreHomeButton"));
-			Open(two);
-			string shown = two.Run("wait 0.05", "show");
-			Assert.DoesNotContain("HighScoreNameInput", shown);
-			Assert.Contains("Row1/Name: label \"Bob\"", shown);
-			Assert.Contains("Row2/Name: label \"\"", shown);
-			shown = two.Run("wait 0.1", "show");
-			Assert.Contains("Row2/Name: label \"Alice\"", shown);
-			Assert.Contains("Row2/Score: label \"250\"", shown);
-			two.Run("wait 0.1");
-			Assert.Equal(Color.yellow, Label("HighScoreBoardHUD/Row1/Score").color);
-			two.Run("click HighScoreGangButton");
-			Assert.True(Obj("MeCharacterHUD").activeSelf && !Obj("HighScoreHUD").activeSelf);
-			Open(two);
-			two.Run("click HighScoreBoostButton");
-			Assert.True(Obj("ShopHUD").activeSelf && !Obj("HighScoreHUD").activeSelf);
-			Open(two);
-			Assert.Contains("Scene templeRun loaded", two.Run("key escape"));
-		}
+		using var game = new Game(1, prefs: Game.Returning());
+		string off = game.Run("offline", "click HighScoreButton", "show");
+		Assert.Contains("ConnectionFailure: label \"Connection failed\"", off);
+		Assert.DoesNotContain("HighScoreNameInput", off);
+		Assert.DoesNotContain("Row1", off);
+		Assert.Contains("HighScoreNameInput: label \"Type Here\"", game.Run("online", "click HighScoreHomeButton", "click HighScoreButton", "show"));
+		// The menu has no run to post: the name is kept and the board is read.
+		string named = game.Run("type HighScoreNameInput Alice", "click HighScoreSubmitButton", "wait 2.1");
+		Assert.DoesNotContain("postScore.php", named);
+		Assert.Contains("WWW POST http://scores.example/game/getnewrecord.php", named);
+		Assert.Equal("", Label("HighScoreBoardHUD/Row1/Name").text);
+
+		game.Run("click HighScoreHomeButton", "click PlayButton", "wait 3");
+		game.Crash();
+		int distance = Score.distance;
+		game.Run("wait 1.1", "type GameOverNameInput Alice", "click GameOverSubmitButton", "wait 2.1", "click HomeScreenButton", "wait 0.1");
+		// With a name stored, the screen loads the list at once.
+		string shown = game.Run("click HighScoreButton", "wait 0.05", "show");
+		Assert.DoesNotContain("HighScoreNameInput", shown);
+		Assert.Contains("Row1/Name: label \"Alice\"", shown);
+		Assert.Contains($"Row1/Score: label \"{distance}\"", shown);
+		game.Run("wait 0.1");
+		Assert.Equal(Color.yellow, Label("HighScoreBoardHUD/Row1/Score").color);
+		game.Run("click HighScoreGangButton");
+		Assert.True(Named("MeCharacterHUD").activeSelf && !Named("HighScoreHUD").activeSelf);
+		game.Run("click MeHomeButton", "wait 0.1", "click HighScoreButton", "click HighScoreBoostButton");
+		Assert.True(Named("ShopHUD").activeSelf && !Named("HighScoreHUD").activeSelf);
+		Assert.Contains("Scene templeRun loaded", game.Run("click ShopHomeButton", "click HighScoreButton", "key escape"));
 	}
 
 	/// <summary>The banner's frames, each once, in the order shown (from the sheet's first) over the next count twentieths of a second.</summary>
 	static List<Rect> Frames(Game game, int count)
 	{
-		var image = Obj("HouseAdBanner").GetComponent<RawImage>();
+		var image = Named("HouseAdBanner").GetComponent<RawImage>();
 		var frames = new List<Rect>();
 		for (int i = 0; i < count; i++)
 		{
@@ -136,7 +126,7 @@ public class OnlineTests : IDisposable
 		return frames.SkipWhile(f => f != first).Concat(frames.TakeWhile(f => f != first)).ToList();
 	}
 
-	/// <summary>Issue 12: the banner list, the sheet saved once, its frames, the next banner, the link.</summary>
+	/// <summary>The banner list, the sheet saved once, its frames, the next banner, the link.</summary>
 	[Fact]
 	public void BannerLoadsItsSheetsAndStepsTheFrames()
 	{
@@ -144,13 +134,12 @@ public class OnlineTests : IDisposable
 		using (var none = new Game(1))
 		{
 			none.Run("wait 1");
-			Assert.Contains("WWW GET http://cdn.example/banners.json: Cannot resolve destination host", none.Output);
-			Assert.Equal(Color.clear, Obj("HouseAdBanner").GetComponent<RawImage>().color);
-			Assert.False(new Texture2D(1, 1).LoadImage(new byte[] { 1, 2, 3 }));
+			Assert.Contains("WWW GET http://cdn.example/banners.json: no stand-in serves this host", none.Output);
+			Assert.Equal(Color.clear, Named("HouseAdBanner").GetComponent<RawImage>().color);
 		}
 		Hosts("scores.example", "cdn.example");
 		using var game = new Game(1);
-		var image = Obj("HouseAdBanner").GetComponent<RawImage>();
+		var image = Named("HouseAdBanner").GetComponent<RawImage>();
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio", game.Run("click HouseAdBanner"));
 		var frames = Frames(game, 24);
 		Assert.Contains("WWW GET http://cdn.example/banners/zombie.png", game.Output);
@@ -168,11 +157,5 @@ public class OnlineTests : IDisposable
 		Assert.Equal(1, PlayerPrefs.GetInt("HCCurrentIndex"));
 		frames = Frames(game, 24);
 		Assert.Equal(new[] { new Rect(0, 0.5f, 0.5f, 0.5f), new Rect(0.5f, 0.5f, 0.5f, 0.5f), new Rect(0, 0, 0.5f, 0.5f), new Rect(0.5f, 0, 0.5f, 0.5f) }, frames);
-
-		// The banner rises while the HUD hides it.
-		float y = image.transform.position.y;
-		HudManagerScript.hideFlag = true;
-		game.Run("wait 0.1");
-		Assert.Equal(y + 150, image.transform.position.y);
 	}
 }

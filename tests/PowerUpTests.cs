@@ -6,13 +6,6 @@ using static Game;
 public class PowerUpTests
 {
 
-	static GameObject Ahead(GameObject thing, float distance = 12)
-	{
-		thing.transform.position = Runner.position + Runner.forward * distance;
-		thing.SetActive(true);
-		return thing;
-	}
-
 	static Game Running(int mission = 0)
 	{
 		var game = new Game(1, prefs: () => { Game.Returning()(); PlayerPrefs.SetInt("MISSION", mission); });
@@ -31,27 +24,29 @@ public class PowerUpTests
 		Assert.Contains("Sound coin", first);
 		Assert.Contains("CoinText: text \"1\"", first);
 		Assert.Contains("MultiplierText: text \"2x\"", first);
-		Handler.playerState = PlayerState.CoinDoubler;
+		Ahead(Pool._powerUpsPoolArr[3]);
+		game.Run("wait 0.3");
 		Ahead(Pool._coinPool.First(c => !c.activeSelf));
 		game.Run("wait 0.3");
 		Assert.Equal(3, Score.coins);
-
-		Handler.playerState = PlayerState.Ordinary;
 		int d = Score.distance;
 		game.Run("wait 0.5");
 		Assert.Equal(30 * 2, Score.distance - d);
-		Handler.playerState = PlayerState.DoubleScorer;
+
+		// The score doubler counts in the first slot, once the coin doubler has run out.
+		game.Run("wait 7");
+		Ahead(Pool._powerUpsPoolArr[2]);
+		Assert.Contains("MultiplierText: text \"4x\"", game.Run("wait 0.3", "show"));
 		d = Score.distance;
-		Assert.Contains("MultiplierText: text \"4x\"", game.Run("wait 0.5", "show"));
+		game.Run("wait 0.5");
 		Assert.InRange(Score.distance - d, 30 * 4 - 2, 30 * 4);
 
+		// A coin pattern's coins in the runner's lane are taken, and the passed pattern is hidden.
+		int coins = Score.coins;
 		var pattern = Ahead(Pool.coinPatternArr[0], 30);
-		game.Run("wait 0.05");
-		var patCoin = pattern.transform.GetChild(0);
-		Vector3 spot = patCoin.localPosition;
-		patCoin.localPosition += new Vector3(3, 0, 0);
-		patCoin.gameObject.SetActive(false);
-		Assert.Equal(spot, patCoin.localPosition);
+		game.Run("wait 1");
+		Assert.True(Score.coins > coins);
+		Assert.False(pattern.activeSelf);
 	}
 
 	[Fact]
@@ -95,15 +90,15 @@ public class PowerUpTests
 		game.Run("wait 0.3");
 		Assert.Equal(70, Handler.playerSpeed);
 		Assert.True(Runner.Find("tornedo").gameObject.activeSelf);
-		float turn = Runner.Find("tornedo").localEulerAngles.z;
+		float turn = Runner.Find("tornedo").eulerAngles.z;
 		game.Run("wait 0.1");
-		Assert.NotEqual(turn, Runner.Find("tornedo").localEulerAngles.z);
+		Assert.NotEqual(turn, Runner.Find("tornedo").eulerAngles.z);
 		game.Run("wait 7");
 		Assert.Equal(speed, Handler.playerSpeed);
 
 		Ahead(kinds[3]);
 		game.Run("wait 0.3");
-		Handler.gameState = GameState.GameOver;
+		game.Crash();
 		Assert.DoesNotContain("PowerIcon", game.Run("wait 1", "show"));
 	}
 }

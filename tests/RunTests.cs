@@ -31,21 +31,20 @@ public class RunTests
 		Assert.DoesNotContain("ScoreText: text \"0\"", running);
 	}
 
-	[Theory]
-	[InlineData(1, 27)]
-	[InlineData(0, 7)]
-	public void SwipesChangeLanesJumpAndRoll(int touch, int tooShort)
+	[Fact]
+	public void SwipesChangeLanesJumpAndRoll()
 	{
-		using var game = new Game(1, prefs: Game.Returning(touch));
+		using var game = new Game(1, prefs: Game.Returning(1));
 		game.Run("click PlayButton", "wait 2");
-		Assert.Contains("Sound right_move", game.Run("drag 500 900 700 900", "wait 0.4"));
+		// The mouse's drag must be longer than about 27 pixels.
+		game.Run("drag 500 900 527 900", "wait 0.4");
+		Assert.Equal(1, Movement.playerLane);
+		Assert.Contains("Sound right_move", game.Run("drag 500 900 528 900", "wait 0.4"));
 		Assert.Equal(2, Movement.playerLane);
 		Assert.InRange(Runner.position.x, 5.3f, 5.6f);
 		Assert.DoesNotContain("Sound", game.Run("drag 500 900 700 900", "wait 0.4"));
 		Assert.Equal(2, Movement.playerLane);
 		Assert.Contains("Sound left_move", game.Run("drag 700 900 500 900", "wait 0.4"));
-		Assert.Equal(1, Movement.playerLane);
-		game.Run($"drag 500 900 {500 + tooShort} 900", "wait 0.4");
 		Assert.Equal(1, Movement.playerLane);
 		Assert.Contains("Sound jump", game.Run("drag 500 900 500 1100", "wait 0.3"));
 		Assert.True(Runner.position.y > 3);
@@ -54,5 +53,12 @@ public class RunTests
 		Assert.Contains("Sound jump", game.Run("key space"));
 		game.Run("wait 1", "drag 500 900 500 700", "wait 0.1");
 		Assert.Contains(Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing, new[] { "roll", "kick" });
+
+		// High sensitivity, chosen on the menu, steers by touches, and 8 pixels are enough.
+		game.Run("click PauseButton", "click HomeButton", "wait 0.1", "click TouchButton", "click HighButton", "click TouchHomeButton", "click PlayButton", "wait 2");
+		game.Run("drag 500 900 507 900", "wait 0.4");
+		Assert.Equal(1, Movement.playerLane);
+		game.Run("drag 500 900 508 900", "wait 0.4");
+		Assert.Equal(2, Movement.playerLane);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,12 +10,11 @@ public class ShareTests
 	public void ShareButtonSlidesItsButtonsAndSharesTheRunsCoins()
 	{
 		using var game = new Game(1, prefs: Game.Returning());
-		var manager = GameObject.Find("GameManager");
 		game.Run("click PlayButton", "wait 2");
-		manager.GetComponent<ScoreHandler>().CoinsCollected(7);
-		game.Run("wait 0.1");
-		Assert.Equal("7", ShareButton.coinNum);
-		manager.GetComponent<GameHandler>().gameState = GameState.GameOver;
+		Game.Ahead(Game.Pool._coinPool.First(c => !c.activeSelf));
+		game.Run("wait 0.3");
+		Assert.Equal("1", ShareButton.coinNum);
+		game.Crash();
 		game.Run("wait 1.1");
 		var share = ShareButton.Instance;
 		var twitter = share.twitterButton;
@@ -30,10 +30,10 @@ public class ShareTests
 		Assert.NotNull(GameObject.Find("ShareBg"));
 
 		string shared = game.Run("click ShareTwitterButton", "click ShareLINEButton", "click ShareFacebookButton");
-		Assert.Contains("Twitter share: 薬草を7個集めたよ！ あなたはどこまで集められる？\\n" + Store + " #game [image share_image]", shared);
-		Assert.Contains("OpenURL http://line.me/R/msg/text/?%E8%96%AC%E8%8D%89%E3%82%927%E5%80%8B%E9%9B%86%E3%82%81%E3%81%9F%E3%82%88%EF%BC%81%20", shared);
+		Assert.Contains("Twitter share: 薬草を1個集めたよ！ あなたはどこまで集められる？\\n" + Store + " #game [image share_image]", shared);
+		Assert.Contains("OpenURL http://line.me/R/msg/text/?%E8%96%AC%E8%8D%89%E3%82%921%E5%80%8B%E9%9B%86%E3%82%81%E3%81%9F%E3%82%88%EF%BC%81%20", shared);
 		Assert.Contains("%0A" + Store, shared);
-		Assert.Contains("Facebook: feed story \"迷いのリリーと森の番人\" - \"薬草を7個集めたよ！ あなたはどこまで集められる？\" link " + Store, shared);
+		Assert.Contains("Facebook: feed story \"迷いのリリーと森の番人\" - \"薬草を1個集めたよ！ あなたはどこまで集められる？\" link " + Store, shared);
 
 		game.Run("click ShareButton", "wait 0.1");
 		Assert.InRange(Alpha().a, 0.4f, 0.6f);

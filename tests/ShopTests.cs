@@ -1,9 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class ShopTests
 {
-	static GameObject Hud(string name) => GameObject.Find("UI Root").transform.Find(name).gameObject;
 
 	[Fact]
 	public void UpgradesTakeTheLevelsPriceAndFacebookPaysOnce()
@@ -19,13 +19,11 @@ public class ShopTests
 		Assert.Contains("ShieldBar: slider 0.80", shop);
 		Assert.Contains("ShieldPriceText: text \"10000\"", shop);
 		Assert.Contains("MagnetPriceText: text \"500\"", shop);
-		string bought = game.Run("click BuyShieldButton", "click BuyBoostButton", "click BuyMagnetButton", "show");
+		string bought = game.Run("click BuyShieldButton", "click BuyBoostButton", "show");
 		Assert.Contains("Flurry: event \"Shield purchased\" {Shield purchased=5}", bought);
 		Assert.Contains("Flurry: event \"Boost purchased\" {Boost purchased=2}", bought);
 		Assert.Contains("ShieldBar: slider 1.00", bought);
 		Assert.Contains("ShieldPriceText: text \"\"", bought);
-		Assert.Contains("MagnetBar: slider 0.00", bought);
-		Assert.Contains("MagnetPriceText: text \"500\"", bought);
 		Assert.Contains("ShopCoinsText: text \"0\"", bought);
 		Assert.Equal((0, 2, 0, 11500), (PlayerPrefs.GetInt("COINS"), PlayerPrefs.GetInt("SprintLevel"), PlayerPrefs.GetInt("MagnetLevel"), PlayerPrefs.GetInt("NinthMissionCoin")));
 		string fan = game.Run("click LikeFacebookButton", "click LikeFacebookButton", "show");
@@ -33,14 +31,14 @@ public class ShopTests
 		Assert.Contains("LikeFacebookText: text \"Already a Fan\"", fan);
 		Assert.Equal(1000, PlayerPrefs.GetInt("COINS"));
 		game.Run("click ShopInAppButton");
-		Assert.True(Hud("InAppPurchaseHUD").activeSelf);
+		Assert.True(Named("InAppPurchaseHUD").activeSelf);
 		game.Run("click InAppBoostButton", "click ShopGangButton");
-		Assert.True(Hud("MeCharacterHUD").activeSelf);
+		Assert.True(Named("MeCharacterHUD").activeSelf);
 		game.Run("click MeInAppButton", "click InAppBoostButton", "click ShopHomeButton");
 		Assert.False(HudManagerScript.hideFlag);
-		Assert.True(Hud("Main_menuHUD").activeSelf);
+		Assert.True(Named("Main_menuHUD").activeSelf);
 		game.Run("click ShopButton", "key escape");
-		Assert.True(Hud("Main_menuHUD").activeSelf && !Hud("ShopHUD").activeSelf);
+		Assert.True(Named("Main_menuHUD").activeSelf && !Named("ShopHUD").activeSelf);
 	}
 
 	[Fact]
@@ -51,25 +49,20 @@ public class ShopTests
 		PlayerPrefs.SetInt("COINS", 3000);
 		Assert.Contains("InAppCoinLabel: label \"3000\"", game.Run("click InAppBoostButton", "click ShopInAppButton", "show"));
 		game.Run("click InAppLeaderboardButton");
-		Assert.True(Hud("HighScoreHUD").activeSelf && !Hud("InAppPurchaseHUD").activeSelf);
-		// No script opens the not-enough-coins panel; the test shows it over the shop.
+		Assert.True(Named("HighScoreHUD").activeSelf && !Named("InAppPurchaseHUD").activeSelf);
+		// Short of the price, a purchase opens the not-enough-coins panel and changes nothing.
+		PlayerPrefs.SetInt("COINS", 400);
 		Engine.LoadNow(1);
-		game.Run("wait 0.1", "click ShopButton");
-		var notEnough = Hud("NotEnoughCoinsHUD");
-		notEnough.SetActive(true);
-		game.Run("key escape");
-		Assert.True(Hud("ShopHUD").activeSelf && !notEnough.activeSelf);
-		notEnough.SetActive(true);
-		game.Run("click GetCoinsButton");
-		Assert.True(Hud("InAppPurchaseHUD").activeSelf && !Hud("ShopHUD").activeSelf && !notEnough.activeSelf);
-		game.Run("click InAppHomeButton", "click MeButton");
-		notEnough.SetActive(true);
-		game.Run("click GetCoinsButton");
-		Assert.True(Hud("InAppPurchaseHUD").activeSelf && !Hud("MeCharacterHUD").activeSelf);
-		notEnough.SetActive(true);
+		game.Run("wait 0.1", "click ShopButton", "click BuyMagnetButton");
+		var notEnough = Named("NotEnoughCoinsHUD");
+		Assert.True(notEnough.activeSelf);
+		Assert.Equal((400, 0, 0), (PlayerPrefs.GetInt("COINS"), PlayerPrefs.GetInt("MagnetLevel"), PlayerPrefs.GetInt("NinthMissionCoin")));
 		game.Run("click GetCoinsCancelButton");
 		Assert.False(notEnough.activeSelf);
-		Assert.Contains("Scene templeRun loaded", game.Run("key escape"));
+		game.Run("click BuyMagnetButton", "key escape");
+		Assert.True(Named("ShopHUD").activeSelf && !notEnough.activeSelf);
+		Assert.Contains("InAppCoinLabel: label \"400\"", game.Run("click BuyMagnetButton", "click GetCoinsButton", "show"));
+		Assert.True(Named("InAppPurchaseHUD").activeSelf && !Named("ShopHUD").activeSelf && !notEnough.activeSelf);
 	}
 
 	[Fact]
@@ -89,7 +82,7 @@ public class ShopTests
 		carousel.CenterOn(Card("Item1"));
 		game.Run("wait 0.1");
 		// 2 units a second along the scale's diagonal, (0.5, 0.5) to (1, 1).
-		Assert.Equal(0.5f + 2f * 6 / 60 / Mathf.Sqrt(2), Card("Item1").localScale.x, 3);
+		Assert.Equal(0.5f + 2f * 6 / 60 / System.MathF.Sqrt(2), Card("Item1").localScale.x, 3);
 		game.Run("wait 0.3");
 		Assert.Equal((1f, 0.5f), (Card("Item1").localScale.x, Card("Item2").localScale.x));
 		string hong = game.Run("click HongBuyButton", "show");

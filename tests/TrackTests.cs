@@ -39,7 +39,7 @@ public class TrackTests
 	[Fact]
 	public void ASwipeInTheZoneTakesTheCornerAndTheNextPieceIsStraight()
 	{
-		using var game = new Game(1, seed: 3, prefs: EarlyCorners);
+		using var game = new Game(1, seed: 6, prefs: EarlyCorners);
 		var corner = RunToCorner(game);
 		Assert.False(Pool.offFlag);
 		Assert.False(Named("obs").activeSelf);
@@ -52,8 +52,9 @@ public class TrackTests
 		Assert.Equal(right ? 90 : 270, Runner.transform.eulerAngles.y, 1);
 		Assert.True(Named("obs").activeSelf);
 		var next = Pieces.First(p => Vector3.Distance(p.transform.position, corner.transform.Find("JoinPoint").position) < 1);
-		Assert.StartsWith("Straight", next.name);
-		Assert.NotEqual("Straight1", next.name.Substring(0, 9));
+		// Past a corner comes set 0, 2 or 3; set 3's pieces place an empty object for a zombie.
+		Assert.StartsWith("Straight3_", next.name);
+		Assert.Equal("EmptyObs", next.transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie.name);
 	}
 
 	[Fact]
@@ -84,23 +85,15 @@ public class TrackTests
 	}
 
 	[Fact]
-	public void SegmentsPlaceTheirContentOnceWhenSeen()
+	public void SegmentsPlaceTheirContentWhenSeen()
 	{
 		using var game = new Game(1, seed: 2, prefs: Game.Returning());
 		var pool = Pool;
 		game.Run("click PlayButton", "wait 12");
-		int placed = pool._obstaclePoolArr.Count(o => o.activeSelf);
-		Assert.InRange(placed, 1, 8);
-		Assert.Contains(pool._powerUpsPoolArr, p => p.activeSelf || pool.FetchPowerUpOccurence > 0);
+		Assert.InRange(pool._obstaclePoolArr.Count(o => o.activeSelf), 1, 8);
+		Assert.Contains(pool._powerUpsPoolArr, p => p.activeSelf);
 		Assert.True(pool.FetchEmptyLane >= 5);
 		Assert.Contains(Engine.SceneObjects(), g => g.name.StartsWith("Coin(Clone)") && g.activeSelf);
-		int count = pool.FetchEmptyLane;
-		var piece = Pieces.Last().transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>();
-		piece.SendMessage("OnBecameVisible");
-		piece.SendMessage("OnBecameVisible");
-		Assert.InRange(pool.FetchEmptyLane, count, count + 1);
-		var set3 = (GameObject)Object.Instantiate(pool.GetComponent<InstantiationScript>().MapPlatform[3].MapObj[0]);
-		Assert.Equal("EmptyObs", set3.transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie.name);
 	}
 
 	[Fact]
@@ -108,8 +101,7 @@ public class TrackTests
 	{
 		using var game = new Game(1, seed: 2, prefs: Game.Returning());
 		game.Run("click PlayButton", "wait 2");
-		var zombiePrefab = Pieces[0].transform.Find("StartPoint").GetComponent<PlaceObstaclesScript>().zombie;
-		var zombie = (GameObject)Object.Instantiate(zombiePrefab, Runner.transform.position + new Vector3(5.5f, -1, 30), Quaternion.identity);
+		var zombie = (GameObject)Object.Instantiate(ZombiePrefab, Runner.transform.position + new Vector3(5.5f, -1, 30), Quaternion.identity);
 		var model = zombie.GetComponent<SetZombieTex>().zombieModel.GetComponent<Renderer>();
 		game.Run("wait 0.1");
 		Assert.StartsWith("zombie_skin", model.material.mainTexture.name);
@@ -139,6 +131,4 @@ public class TrackTests
 		game.Run("wait 0.1");
 		Assert.False(a.activeSelf && b.activeSelf);
 	}
-
-	static GameObject Named(string name) => Engine.SceneObjects().First(g => g.name == name);
 }

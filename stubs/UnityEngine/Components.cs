@@ -2,7 +2,6 @@
 // text and the Android bridge), written from what the game's scripts call.
 // Rendering itself is not rebuilt: what a player would see is printed by the host's `show`.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -4,7 +4,6 @@
 // the first time it is handed it.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 

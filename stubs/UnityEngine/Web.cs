@@ -7,7 +7,6 @@
 // Texture2D.LoadImage reads the size of PNG and JPG bytes with StbImageSharp.
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;

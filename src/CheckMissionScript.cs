@@ -22,9 +22,9 @@ public class CheckMissionScript:MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape only hides this panel; unlike the Back button it does not show the main menu
-            // again.
+            // Escape acts as the Back button: hide this panel and show the main menu again.
             MissionHUD.SetActive(false);
+            Main_menuHUD.SetActive(true);
         }
     }
 

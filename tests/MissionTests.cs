@@ -55,9 +55,9 @@ public class MissionTests
 		using var game = new Game(1, prefs: Prefs(10, 1));
 		string screen = game.Run("click MissionButton", "show");
 		Assert.Contains("MissionNoLabel: label \"- 10\"\n  UI Root/MissionHUD/MissionTextLabel: label \"Get 2000 coins\"\n  UI Root/MissionHUD/MissionTick: sprite box-with-arrow", screen);
-		// Escape hides only the mission screen.
+		// Escape hides the mission screen and brings the menu back.
 		game.Run("key escape");
-		Assert.True(!GameObject.Find("MissionHUD") && !GameObject.Find("Main_menuHUD"));
+		Assert.True(!GameObject.Find("MissionHUD") && GameObject.Find("Main_menuHUD"));
 	}
 
 	[Fact]

@@ -86,7 +86,7 @@ public class PoolingScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns the first inactive obstacle in array order.
+	/// Returns the first inactive obstacle in array order, or null when every obstacle is active.
 	/// </summary>
 	GameObject SelectFromPool()
 	{
@@ -98,12 +98,13 @@ public class PoolingScript : MonoBehaviour
 				break;
 			}
 		}
-		return _obstaclePoolArr[_idx];
+		return _idx < _obstaclePoolArr.Length ? _obstaclePoolArr[_idx] : null;
 	}
 
-	// Setting the retrieved object true
+	// Setting the retrieved object true; with none free, the request is dropped.
 	void SetObjectInScene(GameObject _gObj, Vector3 _pos , GameObject go)
 	{
+		if (_gObj == null) return;
 		// Must run before positioning, because it moves _numIdx to a new lane.
 		FetchPreviousIndex(_gObj);
 		_gObj.transform.position = _pos + (go.transform.right * _obstaclePos[_numIdx]);
@@ -159,6 +160,9 @@ public class PoolingScript : MonoBehaviour
 		    temp = arr1;
 		else 
 			temp = arr2;
+		// With every candidate active there is nothing to draw, and the request is dropped.
+		if (Array.TrueForAll(temp, i => _powerUpsPoolArr[i].activeSelf))
+			return null;
 		int randomNum =  RandomNumber(temp);
 		// Redraws until the drawn power-up is inactive.
 		while (_powerUpsPoolArr[ randomNum].activeSelf == true )
@@ -175,6 +179,7 @@ public class PoolingScript : MonoBehaviour
 	
 	void PlaceObjectAtPoint(GameObject _gObj, Vector3 _pos , Quaternion rotationAngle)
 	{
+		if (_gObj == null) return;
 		_gObj.transform.position = _pos;
 		_gObj.transform.rotation = rotationAngle;
 		_gObj.SetActive(true);
@@ -187,6 +192,7 @@ public class PoolingScript : MonoBehaviour
 
 	void PlaceRotatedObjectAtPoint(GameObject _gObj, Vector3 _pos , Quaternion _rotation)
 	{
+		if (_gObj == null) return;
 		_gObj.transform.position = _pos;
 		_gObj.transform.rotation = _rotation;
 		_gObj.SetActive(true);

@@ -94,6 +94,15 @@ public class TrackTests
 		Assert.Contains(pool._powerUpsPoolArr, p => p.activeSelf);
 		Assert.True(pool.FetchEmptyLane >= 5);
 		Assert.Contains(Engine.SceneObjects(), g => g.name.StartsWith("Coin(Clone)") && g.activeSelf);
+
+		// With every obstacle out, or every power-up that may be drawn, a placement places nothing.
+		foreach (var o in pool._obstaclePoolArr) o.SetActive(true);
+		pool.SelectAndPlaceObstacles(1, Runner.gameObject);
+		Handler.playerState = PlayerState.Invincible;
+		var powerUps = pool._powerUpsPoolArr;
+		for (int i = 0; i < powerUps.Length; i++) powerUps[i].SetActive(i >= 1 && i <= 3);
+		Assert.True(System.Threading.Tasks.Task.Run(() => pool.SelectAndPlacePowerUps(Vector3.zero, Quaternion.identity)).Wait(5000));
+		Assert.False(powerUps[0].activeSelf || powerUps[4].activeSelf);
 	}
 
 	[Fact]

@@ -25,6 +25,7 @@ public partial class ChasingZombie : MonoBehaviour
 		ChaseStart();
 		mainScript =  GameObject.Find("GameManager").GetComponent<GameHandler>();
 		controller = GetComponent<CharacterController>();
+		IdlePos = transform.position;
 		drumMob.SetActive(false);
 		RockPosPlayer = transform.FindChild("ArrowContaner/RockGeneratorDist").gameObject;
 

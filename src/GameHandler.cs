@@ -87,8 +87,8 @@ public class GameHandler : MonoBehaviour {
 			// After the gameOver events, the Hud changes to fb share.
 			clickManager.CallingGameOver();
 			// Gameoverscore posts to the panel which includes coins and score.
-			scoreLabel.text = scoreManager.coins.ToString();
-			coinLabel.text = scoreManager.distance.ToString();
+			scoreLabel.text = scoreManager.distance.ToString();
+			coinLabel.text = scoreManager.coins.ToString();
 			// Saves the local score data, the coins and the scores.
 			scoreManager.GetLocalScoreData(scoreManager.distance);
 			scoreManager.SaveCoins(scoreManager.coins);

@@ -28,9 +28,9 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		// Escape quits the app unless the sensitivity panel is open; the analytics session is
-		// ended first.
-		if (Input.GetKeyDown ("escape") && !SensetivitySelectHud.activeInHierarchy) {
+		// Escape quits the app once the back key is ready, unless the sensitivity panel is open;
+		// the analytics session is ended first.
+		if (Input.GetKeyDown ("escape") && backValue && !SensetivitySelectHud.activeInHierarchy) {
 			clickManager.mNerdFlurry.EndSession();
 			Application.Quit ();
 		}

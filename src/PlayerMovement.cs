@@ -299,7 +299,7 @@ public class PlayerMovement : MonoBehaviour
             // Heavy ground gravity keeps the controller pressed to the track so isGrounded stays
             // true between frames.
             gravity = 100f;
-            moveDirection = transform.forward * speed + new Vector3(0f, moveDirection.y, 0f);
+            moveDirection = transform.forward * speed;
             // lukaHitOnTop forces one jump and is cleared here, so it fires only once.
             if (Input.GetButton("Jump") || swipeScript.swipeDirection == SwipeDirection.UP || lukaHitOnTop)
             {
@@ -312,6 +312,7 @@ public class PlayerMovement : MonoBehaviour
                 audioMngr.JumpSound();
 
                 moveDirection.y = jumpHeight;
+                playerAnimation = PlayerAnimations.Jump;
                 isJumping = true;
                 lukaHitOnTop = false;
             }
@@ -723,7 +724,8 @@ public class PlayerMovement : MonoBehaviour
             // Counts deaths in the "Turn" player pref; GetInt returns 0 when the key is missing.
             PlayerPrefs.SetInt("Turn", PlayerPrefs.GetInt("Turn") + 1);
 
-            if (mainScript.playerState == PlayerState.Sprinter || mainScript.playerState == PlayerState.Invincible)
+            if (mainScript.playerState == PlayerState.Sprinter || mainScript.playerState == PlayerState.Invincible
+                || mainScript.playerStateTwo == PlayerState.Sprinter || mainScript.playerStateTwo == PlayerState.Invincible)
             {
                 shieldPowerGO.SetActive(false);
                 tornedo.SetActive(false);

@@ -54,6 +54,19 @@ public class HitTests
 	}
 
 	[Fact]
+	public void AfterAStumbleTheChaserGoesBackToItsIdleSpot()
+	{
+		using var game = Running();
+		var chaser = GameObject.Find("turtleDragon").GetComponent<ChasingZombie>();
+		Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
+		for (int i = 0; i < 30 && !chaser.drumMob.activeSelf; i++) Engine.Step();
+		Assert.True(chaser.drumMob.activeSelf);
+		for (int i = 0; i < 150 && chaser.drumMob.activeSelf; i++) Engine.Step();
+		Assert.Equal(GameState.GameRunning, Handler.gameState);
+		Assert.True(chaser.transform.position == new Vector3(0, 3.93f, -70));	// where the scene put it
+	}
+
+	[Fact]
 	public void GameOverShowsTheRunAndKeepsTheBestScores()
 	{
 		using var game = Running(() => { PlayerPrefs.SetInt("0highscore", 5); PlayerPrefs.SetInt("1highscore", 7); PlayerPrefs.SetInt("2highscore", 9); });
@@ -66,8 +79,8 @@ public class HitTests
 		Assert.DoesNotContain("Game_overHUD", game.Run("wait 0.9", "show"));
 		string over = game.Run("wait 0.2", "show");
 		Assert.DoesNotContain("Game_playHUD", over);
-		Assert.Contains("GameOverScoreLabel: label \"1\"", over);
-		Assert.Contains($"GameOverCoinLabel: label \"{distance}\"", over);
+		Assert.Contains($"GameOverScoreLabel: label \"{distance}\"", over);
+		Assert.Contains("GameOverCoinLabel: label \"1\"", over);
 		Assert.Equal(coins + 1, PlayerPrefs.GetInt("COINS"));
 		Assert.Equal(distance, PlayerPrefs.GetInt("SCORE"));
 		Assert.Equal(new[] { 7, 9, distance }, new[] { 0, 1, 2 }.Select(i => PlayerPrefs.GetInt(i + "highscore")));

@@ -59,7 +59,6 @@ public static partial class Scenes
 
 		// MoveTrainEvent: four points along a line, the spawn point above, and a button that frees the block.
 		var train = Shown("Train", new Vector3(-6, 0, 5)).AddComponent<MoveTrainEvent>();
-		train.EASING = 0.1f;
 		train.PopObj = Make("PopObj");
 		train.PopObj.transform.position = new Vector3(0, 3, 5);
 		train.target = new[] { -2f, 2f, 6f, -6f }.Select((x, i) => { var p = Make("Point" + i); p.transform.position = new Vector3(x, 0, 5); return p; }).ToArray();

@@ -18,16 +18,15 @@ public class MoveTrainEvent : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Vector3 aim = target [PointNo].transform.position - transform.position;
-		// Moves by aim × EASING each frame, with no deltaTime, so speed depends on frame rate; an
-		// EASING above 1 overshoots.
-		Vector3 velocity = aim * EASING ;
+		// Each second it covers EASING times the remaining gap, so at 60 fps EASING 10 closes a
+		// sixth of it per frame.
+		Vector3 velocity = aim * EASING * Time.deltaTime;
 		transform.position += velocity;
 		if(aim.magnitude < 0.5f) {
 
 						// Movement stops for good after reaching point 1, because EASING stays 0.
 						if (PointNo == 1)
 								EASING = 0;
-		PointNo++;
 						// The go == null check keeps a second block from being spawned while the
 						// first one exists.
 						if (PointNo == 1 && go == null) {
@@ -35,6 +34,7 @@ public class MoveTrainEvent : MonoBehaviour {
 				
 								go.transform.parent = PopObj.transform;
 						}
+		PointNo++;
 		if (PointNo >= target.Length) {
 			PointNo=0;
 		}

@@ -3,9 +3,11 @@ using DG.Tweening;
 
 public class tete : MonoBehaviour {
 
+	Vector3 startPos;
+
 	// Use this for initialization
 	void Start () {
-
+		startPos = transform.position;
 	}
 
 		// Update is called once per frame
@@ -13,8 +15,8 @@ public class tete : MonoBehaviour {
 
 		if (Input.GetMouseButtonDown (0)) {
 
-			// Jumps in place per click: height 2, one hop, one second.
-			transform.DOJump(this.transform.position,2,1,1f).SetEase(Ease.Linear);
+			// Jumps back to where it started per click: height 2, one hop, one second.
+			transform.DOJump(startPos,2,1,1f).SetEase(Ease.Linear);
 		}
 	
 	}

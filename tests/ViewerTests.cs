@@ -35,18 +35,23 @@ public class ViewerTests
 	public void TeteJumpsTestMoveTurnsAndTheTrainDropsABlock()
 	{
 		using var game = new Game("viewer");
+		var train = GameObject.Find("Train").GetComponent<MoveTrainEvent>();
+		game.Run("wait 0.25");
+		Assert.Equal(1, train.PointNo);	// past point 0, and no block until point 1
+		Assert.Null(GameObject.Find("Block(Clone)"));
 		Transform tete = GameObject.Find("tete").transform;
 		game.Run("tap 900 300", "wait 0.5");
 		Assert.InRange(tete.position.y, 1.9f, 2f);	// the top of one hop
 		game.Run("wait 1");
 		Assert.True(tete.position == new Vector3(3, 0, 0));
+		game.Run("tap 900 300", "wait 0.3", "tap 900 300", "wait 1.1");
+		Assert.True(tete.position == new Vector3(3, 0, 0));	// a click in mid-air still lands where it started
 
 		var spin = GameObject.Find("testMove").GetComponent<testMove>();
 		Assert.Equal(0, spin.Count);
 		Assert.Equal(45f, spin.transform.eulerAngles.y, 2);	// 9 + 8 + ... + 1 degrees
 
 		Assert.Contains("Log: 4", game.Output);
-		var train = GameObject.Find("Train").GetComponent<MoveTrainEvent>();
 		Transform pop = GameObject.Find("PopObj").transform;
 		Assert.Equal(2, train.PointNo);
 		Assert.Equal(0f, train.EASING);

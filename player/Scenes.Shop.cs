@@ -65,7 +65,6 @@ public static partial class Scenes
 		shopScript.MagnetScoreLabel = Upgrade("Magnet", "DeductCoinsForMagnet", out shopScript._progressbarMagnet);
 		shopScript.ShieldScoreLabel = Upgrade("Shield", "DeductCoinsForShield", out shopScript._progressbarShield);
 		shopScript.BoostScoreLabel = Upgrade("Boost", "DeductCoinsForBoost", out shopScript._progressbarBoost);
-		shopScript.BoostScoreLabel.text = "500";
 		shopScript.CoinDoublerScoreLabel = Upgrade("CoinDoubler", "DeductCoinsForCoindoubler", out shopScript._progressbarCoindoubler);
 		shopScript.MultiplyerScoreLabel = Upgrade("Multiplier", "DeductCoinsForMultiplyer", out shopScript._progressbarMultiplyer);
 		shopScript.Facebook_button = Button("LikeFacebookButton", shop, shop.gameObject, "LikeFacebookClick");

@@ -41,7 +41,11 @@ public class HCAnimatedBanner : MonoBehaviour {
 	public string transitionLink{
 		get{
 			if(string.IsNullOrEmpty(_transitionLink)){
+#if UNITY_IOS
+				_transitionLink = defaultTLinkIOS;
+#else
 				_transitionLink = defaultTLinkAndroid;
+#endif
 			}
 			return _transitionLink;
 		}
@@ -71,12 +75,13 @@ public class HCAnimatedBanner : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The first enable fetches the list; later enables go straight to texture loading.
+	/// The first enable fetches the list; later enables go straight to texture loading, afresh.
 	/// </summary>
 	void OnEnable(){
 		if(bannerDataList == null){
 			StartCoroutine( jCoroutine );}
 		else{
+			lCoroutine = LoadTexture();
 			StartCoroutine( lCoroutine );}
 	}
 
@@ -157,12 +162,17 @@ public class HCAnimatedBanner : MonoBehaviour {
 
 		var tex2D = new Texture2D(textureWidth, textureHeight);
 		if(tex2D.LoadImage(imageBytes)){
+			Destroy(texture);
 			texture = tex2D;}else{yield break;}
 
 		ApplyTexture(texture);
-		// Only the Android link is applied; until it is set, the default Android store link is
-		// returned.
+		// The link of this device's platform is applied; until it is set, the platform's default
+		// store link is returned.
+#if UNITY_IOS
+		transitionLink = bannerDataList[index].transitionUrlIOS;
+#else
 		transitionLink = bannerDataList[index].transitionUrlAndroid;
+#endif
 		IEnumerator animation = AnimateBanner(index);
 		StartCoroutine(animation);
 
@@ -240,6 +250,8 @@ public class HCAnimatedBanner : MonoBehaviour {
 		if( rIm.color.a == 0f){rIm.color = Color.white;}
 		
 		if(rIm){
+			// The previous banner's texture is freed as the next one replaces it.
+			if(rIm.texture){Destroy(rIm.texture);}
 			rIm.texture = texture;
 		}else{return;}
 	}

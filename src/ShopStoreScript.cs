@@ -42,7 +42,8 @@ public class ShopStoreScript : MonoBehaviour
 		public HudManagerScript clickManagerScript;
 		void Start ()
 		{
-				BoostScoreValue = 500;
+				BoostScoreValue = CoinsRequired (purchaseValue.GetSprintTimeLevel ());
+				BoostScoreLabel.text = BoostScoreValue.ToString ();
 				CoinDoublerScoreValue = CoinsRequired (purchaseValue.GetCoinDoubleTimeLevel ());
 				CoinDoublerScoreLabel.text = CoinDoublerScoreValue.ToString ();
 				MagnetScoreValue = CoinsRequired (purchaseValue.GetMagnetTimeLevel ());
@@ -101,9 +102,9 @@ public class ShopStoreScript : MonoBehaviour
 				// RecentCoins holds the balance before the purchase; the cost is read before the
 				// level changes, so it is the price of this step.
 				RecentCoins = scoreScript.GetCoins ();
-				// Boost prices by the sprint level, while Start shows a fixed 500 and no cost
-				// label is refreshed afterwards.
+				// Boost prices by the sprint level, and its label shows the next level's price.
 				purchaseValue.DeductCoinsSprint (CoinsRequired (purchaseValue.GetSprintTimeLevel ()));
+				BoostScoreLabel.text = CoinsRequired (purchaseValue.GetSprintTimeLevel ()).ToString ();
 				BoostProgressSliderUpdate ();
 				ShowTotalCoins ();
 				sendFlurrydata (TAGPOWERUP);

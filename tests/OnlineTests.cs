@@ -150,12 +150,19 @@ public class OnlineTests : IDisposable
 		var grid = Enumerable.Range(0, 8).Select(f => new Rect(f % 4 * 0.25f, f < 4 ? 0.5f : 0f, 0.25f, 0.5f));
 		Assert.Equal(grid, frames);
 
-		// After waitForNextAnimSec the next banner is stored and shown.
+		// After waitForNextAnimSec the next banner is stored and shown, and the last one's texture freed.
+		var sheet = image.texture;
 		string next = game.Run("wait 2.5", "click HouseAdBanner");
+		Assert.False(sheet);
 		Assert.Contains("WWW GET http://cdn.example/banners/coins.png", next);
 		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=example.coins", next);
 		Assert.Equal(1, PlayerPrefs.GetInt("HCCurrentIndex"));
 		frames = Frames(game, 24);
 		Assert.Equal(new[] { new Rect(0, 0.5f, 0.5f, 0.5f), new Rect(0.5f, 0.5f, 0.5f, 0.5f), new Rect(0, 0, 0.5f, 0.5f), new Rect(0.5f, 0, 0.5f, 0.5f) }, frames);
+
+		// Hidden and shown again, the banner loads and animates anew.
+		image.gameObject.SetActive(false);
+		image.gameObject.SetActive(true);
+		Assert.True(Frames(game, 24).Count > 1);
 	}
 }

@@ -19,11 +19,13 @@ public class ShopTests
 		Assert.Contains("ShieldBar: slider 0.80", shop);
 		Assert.Contains("ShieldPriceText: text \"10000\"", shop);
 		Assert.Contains("MagnetPriceText: text \"500\"", shop);
+		Assert.Contains("BoostPriceText: text \"1500\"", shop);
 		string bought = game.Run("click BuyShieldButton", "click BuyBoostButton", "show");
 		Assert.Contains("Flurry: event \"Shield purchased\" {Shield purchased=5}", bought);
 		Assert.Contains("Flurry: event \"Boost purchased\" {Boost purchased=2}", bought);
 		Assert.Contains("ShieldBar: slider 1.00", bought);
 		Assert.Contains("ShieldPriceText: text \"\"", bought);
+		Assert.Contains("BoostPriceText: text \"3000\"", bought);
 		Assert.Contains("ShopCoinsText: text \"0\"", bought);
 		Assert.Equal((0, 2, 0, 11500), (PlayerPrefs.GetInt("COINS"), PlayerPrefs.GetInt("SprintLevel"), PlayerPrefs.GetInt("MagnetLevel"), PlayerPrefs.GetInt("NinthMissionCoin")));
 		string fan = game.Run("click LikeFacebookButton", "click LikeFacebookButton", "show");

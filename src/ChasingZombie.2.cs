@@ -194,6 +194,8 @@ public partial class ChasingZombie : MonoBehaviour {
 	public void ChaseMoveZombie()
 	{
 		hit = true;
-		StartCoroutine(ChangeVelocity());
+		// A new hit restarts the 3.5 s, so an earlier hit's wait cannot clear it early.
+		StopCoroutine("ChangeVelocity");
+		StartCoroutine("ChangeVelocity");
 	}
 }

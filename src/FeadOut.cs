@@ -25,6 +25,7 @@ public class FeadOut : MonoBehaviour {
 		{
 			cnt -= 0.01f;
 			if (cnt < 0) {
+				Destroy(texture);
 				Destroy(this.gameObject);
 			}
 		}

@@ -104,8 +104,8 @@ public class GlobalHighScoreDataScript:MonoBehaviour
         int scoreIndex = 0;
         int rankIndex = 0;
         int uidIndex = 0;
-        // Defaults to row 1, so row 1 is highlighted when the player's uid is not in the list.
-        int currentuserIndex = 1;
+        // Stays -1, and no row is highlighted, when the player's uid is not in the list.
+        int currentuserIndex = -1;
         WWWForm form = new WWWForm();
         form.AddField("uid", UUID);
         WWW www = new WWW(GetHighscoreUrl, form);
@@ -166,10 +166,12 @@ public class GlobalHighScoreDataScript:MonoBehaviour
             }
         }
 
-        // Highlight runs even when the response is empty, then using the default row 1.
-        nameLabels[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
-        scoreLabels[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
-        rankLabels[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+        if (currentuserIndex >= 0)
+        {
+            nameLabels[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+            scoreLabels[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+            rankLabels[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+        }
     }
 
     public void GetGlobalUserDataVal1()
@@ -203,7 +205,7 @@ public class GlobalHighScoreDataScript:MonoBehaviour
         int scoreIndex = 0;
         int rankIndex = 0;
         int uidIndex = 0;
-        int currentuserIndex = 1;
+        int currentuserIndex = -1;
         WWWForm form = new WWWForm();
         form.AddField("uid", UUID);
         WWW www = new WWW(GetHighscoreUrl, form);
@@ -260,8 +262,11 @@ public class GlobalHighScoreDataScript:MonoBehaviour
             }
         }
 
-        nameLabels1[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
-        scoreLabels1[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
-        rankLabels1[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+        if (currentuserIndex >= 0)
+        {
+            nameLabels1[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+            scoreLabels1[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+            rankLabels1[currentuserIndex].GetComponent<UILabel>().color = Color.yellow;
+        }
     }
 }

@@ -118,7 +118,7 @@ public class HandleSwipe : MonoBehaviour {
 					}
 				}
 			}
-			if (touch.phase == TouchPhase.Ended) {
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 				startSwipe = false;
 			}
 		}

@@ -208,21 +208,21 @@ public class HudManagerScript : MonoBehaviour {
 		Application.OpenURL("market://details?id=com.examplestudio.zombierun");
 	}
  /// <summary>
- /// Shared by the settings and share panels, so opening one and then toggling the other slides the
- /// other one down.
+ /// Whether the share panel is open; settingsButtonBool keeps the settings panel's own state.
  /// </summary>
  bool shareButtonBool;
+ bool settingsButtonBool;
 	public void settinsclick()
 		{
-		if (!shareButtonBool) {
+		if (!settingsButtonBool) {
 						TweenPosition.Begin (bgGrid.gameObject, 0.5f, new Vector3 (0, 30f, 0));
 						TweenPosition.Begin (grid.gameObject, 0.5f, new Vector3 (0, 30f, 0));
-						shareButtonBool = true;
+						settingsButtonBool = true;
 			
 				} else {
 						TweenPosition.Begin (bgGrid.gameObject, 0.5f, new Vector3 (0, -137.095f, 0));
 						TweenPosition.Begin (grid.gameObject, 0.5f, new Vector3 (0, -137.095f, 0));
-						shareButtonBool = false;
+						settingsButtonBool = false;
 					}				
 
 		}

@@ -200,9 +200,8 @@ public class PlaceObstaclesScript : MonoBehaviour {
 					}
 					else if(poolingScript.FetchEmptyLane >0 && poolingScript.FetchEmptyLane%5 == 0){
 						int _idx = poolingScript._numIdx;
-						// Here _numIdx indexes _changePlayerPosX, whose lane order differs from
-						// _obstaclePos.
-						poolingScript.PlaceCoinPattern(_checkPoint.transform.position + _checkPoint.transform.right * _changePlayerPosX[_idx] , _checkPoint.transform.rotation);
+						// The pattern goes in the lane of the last obstacle placed, as power-ups do.
+						poolingScript.PlaceCoinPattern(_checkPoint.transform.position + _checkPoint.transform.right * poolingScript._obstaclePos[_idx] , _checkPoint.transform.rotation);
 					}
 					else if(poolingScript.FetchEmptyLane >0 && poolingScript.FetchEmptyLane%2 == 0){
 						poolingScript.SelectAndPlaceObstacles(laneCount , _checkPoint);

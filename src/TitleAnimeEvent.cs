@@ -106,6 +106,7 @@ public class TitleAnimeEvent : MonoBehaviour {
 
 		flag = false;
 		moveFlag = false;
+		StopCoroutine("RotateEvent");
 
 		StartCoroutine("PlayerGOEvent");
 	}

@@ -35,7 +35,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SettingsAndShareGridsShareOneToggle()
+	public void SettingsAndShareGridsToggleEachOnItsOwn()
 	{
 		using var game = new Game(1);
 		string up = game.Run("click SettingsButton", "wait 0.6", "show");
@@ -46,7 +46,7 @@ public class MenuTests
 		Assert.Contains("Main_menuHUD/ShareGrid: at (0.00, 30.00, 0.00)", share);
 		Assert.Contains("Main_menuHUD/ShareBgGrid: at (0.00, 30.00, 0.00)", share);
 		string both = game.Run("click SettingsButton", "wait 0.6", "show");
-		Assert.Contains("Main_menuHUD/SettingsGrid: at (0.00, -137.10, 0.00)", both);
+		Assert.Contains("Main_menuHUD/SettingsGrid: at (0.00, 30.00, 0.00)", both);
 		Assert.Contains("Main_menuHUD/ShareGrid: at (0.00, 30.00, 0.00)", both);
 	}
 
@@ -60,10 +60,12 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void EscapeQuitsOnlyWithTheSensitivityPanelClosed()
+	public void EscapeQuitsOnlyOnceReadyAndWithTheSensitivityPanelClosed()
 	{
 		using var game = new Game(1);
-		Assert.DoesNotContain("Application.Quit", game.Run("click TouchButton", "key escape"));
+		// The back key is ready a second after the menu shows.
+		Assert.DoesNotContain("Application.Quit", game.Run("key escape"));
+		Assert.DoesNotContain("Application.Quit", game.Run("wait 1", "click TouchButton", "key escape"));
 		Assert.False(Engine.QuitRequested);
 		string quit = game.Run("key escape");
 		Assert.Contains("Flurry: session end", quit);

@@ -469,6 +469,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour Owner;
 		internal IEnumerator Root;
+		internal string Name;
 		internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
 		internal object Wait;
 		internal double Until;

@@ -174,9 +174,13 @@ namespace UnityEngine
 			var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1);
 			if (m == null) { Debug.LogError($"{GetType().Name} has no coroutine named {methodName}."); return null; }
 			var e = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-			return Engine.StartCoroutine(this, e);
+			var c = Engine.StartCoroutine(this, e);
+			if (c != null) c.Name = methodName;
+			return c;
 		}
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.Root == routine);
+		// Stops only what StartCoroutine started by this name.
+		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.Name == methodName);
 
 		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
 

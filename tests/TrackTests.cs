@@ -101,7 +101,9 @@ public class TrackTests
 		Handler.playerState = PlayerState.Invincible;
 		var powerUps = pool._powerUpsPoolArr;
 		for (int i = 0; i < powerUps.Length; i++) powerUps[i].SetActive(i >= 1 && i <= 3);
-		Assert.True(System.Threading.Tasks.Task.Run(() => pool.SelectAndPlacePowerUps(Vector3.zero, Quaternion.identity)).Wait(5000));
+		var place = new System.Threading.Thread(() => pool.SelectAndPlacePowerUps(Vector3.zero, Quaternion.identity)) { IsBackground = true };
+		place.Start();
+		Assert.True(place.Join(5000));
 		Assert.False(powerUps[0].activeSelf || powerUps[4].activeSelf);
 	}
 

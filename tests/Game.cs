@@ -46,6 +46,9 @@ public sealed class Game : IDisposable
 	public static GameHandler Handler => Manager.GetComponent<GameHandler>();
 	public static PoolingScript Pool => Manager.GetComponent<PoolingScript>();
 	public static ScoreHandler Score => Manager.GetComponent<ScoreHandler>();
+	public static ChasingZombie Chaser => GameObject.Find("turtleDragon").GetComponent<ChasingZombie>();
+	/// <summary>The clip the runner's character plays.</summary>
+	public static string Clip => Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing;
 
 	/// <summary>A returning player: the tutorial done, steering by the mouse (Touch 1) or touches (0).</summary>
 	public static Action Returning(int touch = 1) => () => { PlayerPrefs.SetInt("TUTORIAL", 1); PlayerPrefs.SetInt("Touch", touch); };

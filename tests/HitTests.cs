@@ -5,8 +5,6 @@ using static Game;
 
 public class HitTests
 {
-	static string Clip => Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing;
-
 	static Game Running(System.Action prefs = null)
 	{
 		var game = new Game(1, prefs: () => { Game.Returning()(); prefs?.Invoke(); });
@@ -29,7 +27,7 @@ public class HitTests
 
 		var drum = Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
 		var body = drum.transform.Find("Body").GetComponent<Collider>();
-		var chaser = GameObject.Find("turtleDragon").GetComponent<ChasingZombie>();
+		var chaser = Chaser;
 		Assert.False(chaser.isZombieVisible);
 		string hit = "";
 		for (int i = 0; i < 30 && !body.isTrigger; i++) hit += game.Run("wait 0.02");
@@ -57,7 +55,7 @@ public class HitTests
 	public void AfterAStumbleTheChaserGoesBackToItsIdleSpot()
 	{
 		using var game = Running();
-		var chaser = GameObject.Find("turtleDragon").GetComponent<ChasingZombie>();
+		var chaser = Chaser;
 		Ahead(Pool._obstaclePoolArr.First(o => o.name == "Drum" && !o.activeSelf));
 		for (int i = 0; i < 30 && !chaser.drumMob.activeSelf; i++) Engine.Step();
 		Assert.True(chaser.drumMob.activeSelf);

@@ -48,14 +48,14 @@ public class RunTests
 		Assert.Equal(1, Movement.playerLane);
 		Assert.Contains("Sound jump", game.Run("drag 500 900 500 1100", "wait 0.3"));
 		Assert.True(Runner.position.y > 3);
-		Assert.Equal("jump", Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing);
+		Assert.Equal("jump", Clip);
 		Assert.True(Movement.isJumping);
 		game.Run("wait 0.6");
 		Assert.Equal(1f, Runner.position.y, 1);
 		Assert.False(Movement.isJumping);
 		Assert.Contains("Sound jump", game.Run("key space"));
 		game.Run("wait 1", "drag 500 900 500 700", "wait 0.1");
-		Assert.Contains(Runner.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing, new[] { "roll", "kick" });
+		Assert.Contains(Clip, new[] { "roll", "kick" });
 
 		// High sensitivity, chosen on the menu, steers by touches, and 8 pixels are enough.
 		game.Run("click PauseButton", "click HomeButton", "wait 0.1", "click TouchButton", "click HighButton", "click TouchHomeButton", "click PlayButton", "wait 2");

@@ -66,7 +66,7 @@ public class TrackTests
 		state.playerState = state.playerStateTwo = PlayerState.Ordinary;
 		for (int i = 0; i < 90 && state.gameState != GameState.GameOver; i++) Engine.Step();
 		Assert.Equal(GameState.GameOver, state.gameState);
-		Assert.Equal("dead_one", Runner.transform.Find("Gilr/FoxyGirl_Static").GetComponent<Animation>().Playing);
+		Assert.Equal("dead_one", Clip);
 		Assert.Equal(7, PlayerPrefs.GetInt("Turn"));
 	}
 

@@ -26,7 +26,7 @@ public class RunTests
 		string running = game.Run("wait 2", "show");
 		Assert.True(Runner.position.z > z + 100);
 		Assert.Contains("camera at (0.0, 12.0,", running);
-		var chaser = GameObject.Find("turtleDragon").transform.position;
+		var chaser = Chaser.transform.position;
 		Assert.InRange(Runner.position.z - chaser.z, 10, 70);
 		Assert.DoesNotContain("ScoreText: text \"0\"", running);
 	}

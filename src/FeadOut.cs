@@ -5,8 +5,8 @@ public class FeadOut : MonoBehaviour {
 	Texture2D texture;
 
 	bool ClickFlag;
-	bool flag = true;
-	float cnt = 1;
+	bool fading = true;
+	float alpha = 1;
 
 	void Awake(){
 		texture = new Texture2D (1, 1);
@@ -17,14 +17,14 @@ public class FeadOut : MonoBehaviour {
 	/// </summary>
 	void OnGUI(){
 
-		texture.SetPixel(0, 0, new Color(0, 0, 0,cnt));
+		texture.SetPixel(0, 0, new Color(0, 0, 0,alpha));
 		texture.Apply();
 		GUI.DrawTexture (new Rect(0, 0, Screen.width,Screen.height) , texture);	
 
-		if(flag)
+		if(fading)
 		{
-			cnt -= 0.01f;
-			if (cnt < 0) {
+			alpha -= 0.01f;
+			if (alpha < 0) {
 				Destroy(texture);
 				Destroy(this.gameObject);
 			}

@@ -7,7 +7,7 @@ public class HardModeButton : MonoBehaviour {
 	[SerializeField]
 	private int LoadNum;
 	
-	private float cnt = 0;
+	private float alpha = 0;
 	
 	public bool ClickFlag;
 
@@ -27,7 +27,7 @@ public class HardModeButton : MonoBehaviour {
 
 	void OnGUI(){
 		
-		texture.SetPixel(0, 0, new Color(0, 0, 0,cnt));
+		texture.SetPixel(0, 0, new Color(0, 0, 0,alpha));
 		texture.Apply();
 		GUI.DrawTexture (new Rect(0, 0, Screen.width,Screen.height) , texture);	
 		
@@ -35,8 +35,8 @@ public class HardModeButton : MonoBehaviour {
 		// LoadNum loads.
 		if(ClickFlag)
 		{
-			cnt += 0.005f;
-			if (cnt > 1) {
+			alpha += 0.005f;
+			if (alpha > 1) {
 				Application.LoadLevel(LoadNum);
 			}
 		}		

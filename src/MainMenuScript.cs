@@ -5,7 +5,7 @@ public class MainMenuScript : MonoBehaviour {
 
 	public  GameObject SensetivitySelectHud;
 	public  GameObject highScoreHud;
-	private bool backValue;
+	private bool backKeyReady;
 	public GameObject RateDialogBox;
 	public HudManagerScript clickManager;
 	void Start () {
@@ -20,17 +20,17 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	void OnDisable()
 	{
-		backValue = false;
+		backKeyReady = false;
 	}
 	IEnumerator WaitAndPrint() {
 		yield return new WaitForSeconds(1);
-		backValue =true;
+		backKeyReady =true;
 	}
 	// Update is called once per frame
 	void Update () {
 		// Escape quits the app once the back key is ready, unless the sensitivity panel is open;
 		// the analytics session is ended first.
-		if (Input.GetKeyDown ("escape") && backValue && !SensetivitySelectHud.activeInHierarchy) {
+		if (Input.GetKeyDown ("escape") && backKeyReady && !SensetivitySelectHud.activeInHierarchy) {
 			clickManager.mNerdFlurry.EndSession();
 			Application.Quit ();
 		}

@@ -37,8 +37,7 @@ public class PlayerRange : MonoBehaviour {
 	  }
 	   if(col.tag == "Zombie")
 	  {
-		  GameObject zomb = col.gameObject;
-		  StartCoroutine(DisableZombie(zomb));
+		  StartCoroutine(DisableZombie(col.gameObject));
 	  }
 	}
 	

@@ -19,7 +19,7 @@ public class PlayerMovement : MonoBehaviour
     bool enemyHitFlag;
     private ActiveEvent activeobs;
     public static bool zombieActive = true;
-    private float playerspeed = 1.0f;
+    private float speedMultiplier = 1.0f;
     private float Counter = 100.0f;
     public GameObject grabAnimationGo;
     public Texture2D transparentTex;
@@ -102,8 +102,8 @@ public class PlayerMovement : MonoBehaviour
     public float stepAnimSpeed = 1f;
     bool SwipeFlag = false;
     public bool ControlFlag = false;
-    bool leftTurnFlag;
-    bool rightTurnFlag;
+    bool leftSwipeBlocked;
+    bool rightSwipeBlocked;
     bool isRolling;
     bool isJumpAnime;
     public Transform _character;
@@ -323,14 +323,14 @@ public class PlayerMovement : MonoBehaviour
         // on. It never steps back down, because laneCount only grows.
         if (laneCount >= 5 && laneCount < 10)
         {
-            playerspeed = 1.2f;
+            speedMultiplier = 1.2f;
 
         }
         if (laneCount >= 10)
         {
-            playerspeed = 1.3f;
+            speedMultiplier = 1.3f;
         }
-        controller.Move(moveDirection * playerspeed * Time.deltaTime);
+        controller.Move(moveDirection * speedMultiplier * Time.deltaTime);
 
 
     }
@@ -358,7 +358,7 @@ public class PlayerMovement : MonoBehaviour
             if (!onceTrunFlag)
             {
                 #region RIGHT
-                if (!rightTurnFlag)
+                if (!rightSwipeBlocked)
                 {
                     if (swipeScript.swipeDirection == SwipeDirection.RIGHT)
                     {
@@ -457,7 +457,7 @@ public class PlayerMovement : MonoBehaviour
                 }
                 #endregion
                 #region LEFT
-                if (!leftTurnFlag) {
+                if (!leftSwipeBlocked) {
 
                     if (swipeScript.swipeDirection == SwipeDirection.LEFT) {
 
@@ -885,8 +885,8 @@ public class PlayerMovement : MonoBehaviour
             laneCount = laneCount + 1;
             SwipeFlag = false;
             noRightFlag = false;
-            leftTurnFlag = false;
-            rightTurnFlag = false;
+            leftSwipeBlocked = false;
+            rightSwipeBlocked = false;
             onceTrunFlag = false;
             isTurnStarted = false;
         }
@@ -964,7 +964,7 @@ public class PlayerMovement : MonoBehaviour
             if (_collider.name == "LTurnCollider")
             {
                 TurnCheack[1] = true;
-                rightTurnFlag = true;
+                rightSwipeBlocked = true;
                 if (gameModeFlag)
                 {
                     lanedirection = !lanedirection;
@@ -978,7 +978,7 @@ public class PlayerMovement : MonoBehaviour
             {
                 TurnCheack[0] = true;
 
-                leftTurnFlag = true;
+                leftSwipeBlocked = true;
                 if (gameModeFlag)
                 {
                     lanedirection = !lanedirection;
@@ -1012,10 +1012,8 @@ public class PlayerMovement : MonoBehaviour
             {
                 if (_collider.tag == "Turn01")
                 {
-                    var temp = _collider.gameObject;
-                    target = temp;
-                    var temp2 = _collider.transform.parent.FindChild("Lane02").gameObject;
-                    nextTarget = temp2;
+                    target = _collider.gameObject;
+                    nextTarget = _collider.transform.parent.FindChild("Lane02").gameObject;
                     turn0[1] = true;
                 }
                 if (_collider.tag == "Turn02")
@@ -1041,10 +1039,8 @@ public class PlayerMovement : MonoBehaviour
 
                 if (_collider.tag == "Turn11")
                 {
-                    var temp = _collider.gameObject;
-                    target = temp;
-                    var temp2 = _collider.transform.parent.FindChild("Lane12").gameObject;
-                    nextTarget = temp2;
+                    target = _collider.gameObject;
+                    nextTarget = _collider.transform.parent.FindChild("Lane12").gameObject;
                     turn1[1] = true;
                 }
                 if (_collider.tag == "Turn12")
@@ -1067,10 +1063,8 @@ public class PlayerMovement : MonoBehaviour
 
                 if (_collider.tag == "Turn21")
                 {
-                    var temp = _collider.gameObject;
-                    target = temp;
-                    var temp2 = _collider.transform.parent.FindChild("Lane22").gameObject;
-                    nextTarget = temp2;
+                    target = _collider.gameObject;
+                    nextTarget = _collider.transform.parent.FindChild("Lane22").gameObject;
                     turn2[1] = true;
                 }
                 if (_collider.tag == "Turn22")
@@ -1096,7 +1090,7 @@ public class PlayerMovement : MonoBehaviour
         {
             // A power-up is accepted only while one of the two state slots is 0. Otherwise it is
             // left in place and nothing happens.
-            if ((int)mainScript.playerState == 0 || (int)mainScript.playerStateTwo == 0)
+            if (mainScript.playerState == PlayerState.Ordinary || mainScript.playerStateTwo == PlayerState.Ordinary)
             {
                 _collider.gameObject.SetActive(false);
                 mainScript.SetPlayerState(PlayerState.DoubleScorer);
@@ -1114,7 +1108,7 @@ public class PlayerMovement : MonoBehaviour
         if (_collider.gameObject.tag == "CoinDouble")
         {
 
-            if ((int)mainScript.playerState == 0 || (int)mainScript.playerStateTwo == 0)
+            if (mainScript.playerState == PlayerState.Ordinary || mainScript.playerStateTwo == PlayerState.Ordinary)
             {
                 _collider.gameObject.SetActive(false);
                 mainScript.SetPlayerState(PlayerState.CoinDoubler);
@@ -1130,7 +1124,7 @@ public class PlayerMovement : MonoBehaviour
         if (_collider.gameObject.tag == "Magnet")
         {
 
-            if ((int)mainScript.playerState == 0 || (int)mainScript.playerStateTwo == 0)
+            if (mainScript.playerState == PlayerState.Ordinary || mainScript.playerStateTwo == PlayerState.Ordinary)
             {
                 _collider.gameObject.SetActive(false);
                 mainScript.SetPlayerState(PlayerState.Magnetron);
@@ -1145,7 +1139,7 @@ public class PlayerMovement : MonoBehaviour
         #endregion
         if (_collider.gameObject.tag == "Sprinter")
         {
-            if ((int)mainScript.playerState == 0 || (int)mainScript.playerStateTwo == 0)
+            if (mainScript.playerState == PlayerState.Ordinary || mainScript.playerStateTwo == PlayerState.Ordinary)
             {
 
                 _collider.gameObject.SetActive(false);
@@ -1167,7 +1161,7 @@ public class PlayerMovement : MonoBehaviour
 
         if (_collider.gameObject.tag == "Shield")
         {
-            if ((int)mainScript.playerState == 0 || (int)mainScript.playerStateTwo == 0)
+            if (mainScript.playerState == PlayerState.Ordinary || mainScript.playerStateTwo == PlayerState.Ordinary)
             {
                 _collider.gameObject.SetActive(false);
                 mainScript.SetPlayerState(PlayerState.Invincible);

@@ -120,18 +120,18 @@ public partial class ChasingZombie : MonoBehaviour {
 			// for the DeadTwo animation.
 			if(mainScript.gameState == GameState.GameOver)
 			{
-				Vector3 dirToPlayer;
+				Vector3 gameOverPos;
 				Vector3 sideToSide;
 				if(playerControllerScript.playerAnimation != PlayerAnimations.DeadTwo)
 				{	
-					dirToPlayer = player.transform.position + new Vector3(0,6f,0) - player.transform.forward * 8f;
+					gameOverPos = player.transform.position + new Vector3(0,6f,0) - player.transform.forward * 8f;
 				}
 				else
 				{
-					dirToPlayer = player.transform.position + new Vector3(0,6f,0) + player.transform.forward * 15f;
+					gameOverPos = player.transform.position + new Vector3(0,6f,0) + player.transform.forward * 15f;
 				}
 				sideToSide = Vector3.right * 5f;
-				transform.position = Vector3.MoveTowards(transform.position, dirToPlayer, 10f * Time.deltaTime);
+				transform.position = Vector3.MoveTowards(transform.position, gameOverPos, 10f * Time.deltaTime);
 			}
 			
 			

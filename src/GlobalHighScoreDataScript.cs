@@ -53,12 +53,10 @@ public class GlobalHighScoreDataScript:MonoBehaviour
     /// </summary>
     public IEnumerator PostGlobalScoreData(string uid, int score)
     {
-        string _uuid = UUID;
-        int _score = score;
         string _username = PlayerPrefs.GetString("username");
         WWWForm form = new WWWForm();
-        form.AddField("uid", _uuid);
-        form.AddField("score", _score);
+        form.AddField("uid", UUID);
+        form.AddField("score", score);
         form.AddField("name", _username);
         yield return new WaitForSeconds(0.2f);
         WWW www = new WWW(PostScoreUrl, form);

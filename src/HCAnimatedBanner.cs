@@ -57,7 +57,7 @@ public class HCAnimatedBanner : MonoBehaviour {
 	string textureUrl;
 	string _transitionLink;
 	string texturePath;
-	double count;
+	double waitForNextAnimSec;
 
 	IEnumerator jCoroutine;
 	IEnumerator lCoroutine;
@@ -176,9 +176,9 @@ public class HCAnimatedBanner : MonoBehaviour {
 		IEnumerator animation = AnimateBanner(index);
 		StartCoroutine(animation);
 
-		count = bannerDataList[index].waitForNextAnimSec;
+		waitForNextAnimSec = bannerDataList[index].waitForNextAnimSec;
 
-		yield return new WaitForSeconds((float)count);
+		yield return new WaitForSeconds((float)waitForNextAnimSec);
 		StopCoroutine(animation);
 
 		if(++index >= bannerDataList.Count){index = 0;}

@@ -178,7 +178,6 @@ public class InstantiationScript : MonoBehaviour {
 
 	int RandomPlatform(int[] arr)
 	{
-		int rando = Random.Range(0,arr.Length);
-		return arr[rando];
+		return arr[Random.Range(0,arr.Length)];
 	}
 }

@@ -199,9 +199,8 @@ public class PlaceObstaclesScript : MonoBehaviour {
 						// no lane avaiable
 					}
 					else if(poolingScript.FetchEmptyLane >0 && poolingScript.FetchEmptyLane%5 == 0){
-						int _idx = poolingScript._numIdx;
 						// The pattern goes in the lane of the last obstacle placed, as power-ups do.
-						poolingScript.PlaceCoinPattern(_checkPoint.transform.position + _checkPoint.transform.right * poolingScript._obstaclePos[_idx] , _checkPoint.transform.rotation);
+						poolingScript.PlaceCoinPattern(_checkPoint.transform.position + _checkPoint.transform.right * poolingScript._obstaclePos[poolingScript._numIdx] , _checkPoint.transform.rotation);
 					}
 					else if(poolingScript.FetchEmptyLane >0 && poolingScript.FetchEmptyLane%2 == 0){
 						poolingScript.SelectAndPlaceObstacles(laneCount , _checkPoint);

@@ -212,9 +212,7 @@ public class ShareButton : MonoBehaviour {
 		
 			FeedLinkDescription = "薬草を"+ coinNum +"個集めたよ！ あなたはどこまで集められる？";
 		
-			string feedLink = this.FeedLink;
-		
-			FB.Feed(string.Empty, feedLink, this.FeedLinkName, string.Empty, this.FeedLinkDescription, "http://cdn.example/ShareImage/LillyMori_header.png", string.Empty, string.Empty, string.Empty, string.Empty, this.FeedProperties);
+			FB.Feed(string.Empty, this.FeedLink, this.FeedLinkName, string.Empty, this.FeedLinkDescription, "http://cdn.example/ShareImage/LillyMori_header.png", string.Empty, string.Empty, string.Empty, string.Empty, this.FeedProperties);
 		
 		}
 		

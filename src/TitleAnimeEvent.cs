@@ -29,7 +29,7 @@ public class TitleAnimeEvent : MonoBehaviour {
 	[SerializeField]
 	private int pointNo = 1;
 
-	private bool flag;
+	private bool rotateFlag;
 
 	private bool moveFlag = true;
 
@@ -41,23 +41,23 @@ public class TitleAnimeEvent : MonoBehaviour {
 
 	public bool popFlag;
 	
-	private Vector3 vec; 
+	private Vector3 jumpOffset; 
 
 	// Use this for initialization
 	void Start () {
 		PLM = this.GetComponent<PlayerMovement>();
-		vec = new Vector3(1,0,1);
+		jumpOffset = new Vector3(1,0,1);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-		if (flag == true) {
+		if (rotateFlag == true) {
 			transform.rotation = Quaternion.Slerp (transform.rotation,  target[pointNo].transform.rotation, Time.deltaTime *1.0f);
 		} 
 
 		if (jumpFlag) {
-			transform.DOJump(this.transform.position - vec,2,1,0.5f).SetEase(Ease.Linear);
+			transform.DOJump(this.transform.position - jumpOffset,2,1,0.5f).SetEase(Ease.Linear);
 			jumpFlag = false;
 		}
 
@@ -104,7 +104,7 @@ public class TitleAnimeEvent : MonoBehaviour {
 
 	public void StartEvent(){
 
-		flag = false;
+		rotateFlag = false;
 		moveFlag = false;
 		StopCoroutine("RotateEvent");
 
@@ -113,12 +113,12 @@ public class TitleAnimeEvent : MonoBehaviour {
 
 	IEnumerator RotateEvent(){
 
-		flag = true;
+		rotateFlag = true;
 
 		// Turns toward the point's rotation for 4 s before walking on.
 		yield return new WaitForSeconds(4.0f);
 
-		flag = false;
+		rotateFlag = false;
 
 		pointNo++;
 

@@ -6,7 +6,7 @@ public class GameHandler : MonoBehaviour {
 	
 	public int generateZombiePlat;
 	public bool isZombiePlaced;
-	bool gameOver;
+	bool gameOverHandled;
 
 	public float timeCounter;
 	public float nextPowerupTime;
@@ -80,7 +80,7 @@ public class GameHandler : MonoBehaviour {
 			timeCounter += 1 * Time.deltaTime;
 		}
 		// GameOver() State is called only ones. 
-		if (gameState == GameState.GameOver && !gameOver)
+		if (gameState == GameState.GameOver && !gameOverHandled)
 		{
 			// TimeCounter reseted after the slow motion or 3 sec delay.
 			timeCounter = 0;
@@ -94,7 +94,7 @@ public class GameHandler : MonoBehaviour {
 			scoreManager.SaveCoins(scoreManager.coins);
 			scoreManager.SaveScores(scoreManager.distance);
 			// Set after saving so the game-over block runs only once.
-			gameOver = true;
+			gameOverHandled = true;
 
 	
 		}

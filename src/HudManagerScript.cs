@@ -44,8 +44,8 @@ public class HudManagerScript : MonoBehaviour {
 	[SerializeField]
 	private UISlicedSprite Pausebg;
 	public GameHandler _gameStateValue;
-	private UISprite progressBar_Sprite;
-	private UISprite secondProgressBar_Sprite;
+	private UISprite powerIconSprite;
+	private UISprite secondPowerIconSprite;
 	private UISlider slider;
 	private UISlider secondSlider;
 	private UILabel DailyTokenLabel;
@@ -96,8 +96,8 @@ public class HudManagerScript : MonoBehaviour {
 		// toggle.
 		audioSources = UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 
-		progressBar_Sprite = _multiplyerIcon.GetComponent<UISprite>();
-		secondProgressBar_Sprite = _secondMultiplyerIcon.GetComponent<UISprite>();
+		powerIconSprite = _multiplyerIcon.GetComponent<UISprite>();
+		secondPowerIconSprite = _secondMultiplyerIcon.GetComponent<UISprite>();
 		slider = _progressbar.GetComponent<UISlider>();
 		secondSlider = _secondProgressbar.GetComponent<UISlider>();
 
@@ -326,14 +326,14 @@ public class HudManagerScript : MonoBehaviour {
 
 	public void showProgressPowerImage(string power)
 	{
-		progressBar_Sprite.spriteName = power;
+		powerIconSprite.spriteName = power;
 		_multiplyerIcon.SetActive(true);
 		_progressbar.SetActive(true);
 	}
 
 	public void showSecondProgressPowerImage(string secondpower)
 	{
-		secondProgressBar_Sprite.spriteName = secondpower;
+		secondPowerIconSprite.spriteName = secondpower;
 		_secondMultiplyerIcon.SetActive(true);
 		_secondProgressbar.SetActive(true);
 	}
@@ -482,16 +482,16 @@ public class HudManagerScript : MonoBehaviour {
 	}
 	void StartSound()
 	{
-		foreach (AudioSource ss in audioSources)
+		foreach (AudioSource audioSource in audioSources)
 		{
-			ss.mute =false;
+			audioSource.mute =false;
 		}
 	}
 	void StopSound()
 	{
-		foreach (AudioSource ss in audioSources)
+		foreach (AudioSource audioSource in audioSources)
 		{
-			ss.mute =true;
+			audioSource.mute =true;
 		}
 	}
 	void OnApplicationQuit()

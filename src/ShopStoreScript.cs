@@ -38,7 +38,7 @@ public class ShopStoreScript : MonoBehaviour
 		private int MagnetScoreValue;
 		private int MultiplyerScoreValue;
 		private int ShieldScoreValue;
-		private string TAGPOWERUP;
+		private string powerUpTag;
 		public HudManagerScript clickManagerScript;
 		void Start ()
 		{
@@ -98,7 +98,7 @@ public class ShopStoreScript : MonoBehaviour
 
 		public void DeductCoinsForBoost ()
 		{
-				TAGPOWERUP = "Boost";
+				powerUpTag = "Boost";
 				// RecentCoins holds the balance before the purchase; the cost is read before the
 				// level changes, so it is the price of this step.
 				RecentCoins = scoreScript.GetCoins ();
@@ -107,76 +107,76 @@ public class ShopStoreScript : MonoBehaviour
 				BoostScoreLabel.text = CoinsRequired (purchaseValue.GetSprintTimeLevel ()).ToString ();
 				BoostProgressSliderUpdate ();
 				ShowTotalCoins ();
-				sendFlurrydata (TAGPOWERUP);
+				sendFlurrydata (powerUpTag);
 		}
 		
 		public void ShowRequiredCoinsForCoindoubler ()
 		{
-				int Value = CoinsRequired (purchaseValue.GetCoinDoubleTimeLevel ());
+				int price = CoinsRequired (purchaseValue.GetCoinDoubleTimeLevel ());
 				
 				// 5000 is the default price CoinsRequired gives for level 5 and up, so an empty
 				// label marks a maxed power-up.
-				if (Value == 5000){
+				if (price == 5000){
 						CoinDoublerScoreLabel.text = "";
 				}
 				else{
-						CoinDoublerScoreLabel.text = Value.ToString ();
+						CoinDoublerScoreLabel.text = price.ToString ();
 				}
 		}
 
 		public void DeductCoinsForCoindoubler ()
 		{
-				TAGPOWERUP = "Coindoubler";
+				powerUpTag = "Coindoubler";
 				RecentCoins = scoreScript.GetCoins ();
 				purchaseValue.DeductCoinDoubler (CoinsRequired (purchaseValue.GetCoinDoubleTimeLevel ()));
 				CoinDoublerProgressSliderUpdate ();
 				ShowRequiredCoinsForCoindoubler ();
 				ShowTotalCoins ();
-				sendFlurrydata (TAGPOWERUP);
+				sendFlurrydata (powerUpTag);
 
 		}
 		
 		public void ShowRequiredCoinsForMagnet ()
 		{
-				int Value = CoinsRequired (purchaseValue.GetMagnetTimeLevel ());
+				int price = CoinsRequired (purchaseValue.GetMagnetTimeLevel ());
 				
-				if (Value == 5000)
+				if (price == 5000)
 						MagnetScoreLabel.text = "";
 				else
-						MagnetScoreLabel.text = Value.ToString ();
+						MagnetScoreLabel.text = price.ToString ();
 		}
 		
 		public void DeductCoinsForMagnet ()
 		{
-				TAGPOWERUP = "Magnet";
+				powerUpTag = "Magnet";
 				RecentCoins = scoreScript.GetCoins ();
 				purchaseValue.DeductCoinsMagnet (CoinsRequired (purchaseValue.GetMagnetTimeLevel ()));
 				MagnetProgressSliderUpdate ();
 				ShowRequiredCoinsForMagnet ();
 				ShowTotalCoins ();
-				sendFlurrydata (TAGPOWERUP);
+				sendFlurrydata (powerUpTag);
 
 		}
 		
 		public void ShowRequiredCoinsForMultiplyer ()
 		{
-				int Value = CoinsRequired (purchaseValue.GetScoreMultiplierTimeLevel ());
+				int price = CoinsRequired (purchaseValue.GetScoreMultiplierTimeLevel ());
 				
-				if (Value == 5000)
+				if (price == 5000)
 						MultiplyerScoreLabel.text = "";
 				else
-						MultiplyerScoreLabel.text = Value.ToString ();
+						MultiplyerScoreLabel.text = price.ToString ();
 		}
 
 		public void DeductCoinsForMultiplyer ()
 		{
-				TAGPOWERUP = "Multiplier";
+				powerUpTag = "Multiplier";
 				RecentCoins = scoreScript.GetCoins ();
 				purchaseValue.DeductCoinsScoreMultiplier (CoinsRequired (purchaseValue.GetScoreMultiplierTimeLevel ()));
 				MultiplyerProgressSliderUpdate ();
 				ShowRequiredCoinsForMultiplyer ();
 				ShowTotalCoins ();
-				sendFlurrydata (TAGPOWERUP);
+				sendFlurrydata (powerUpTag);
 
 		}
 		
@@ -196,34 +196,32 @@ public class ShopStoreScript : MonoBehaviour
 		
 		public void ShowRequiredCoinsForShield ()
 		{
-				int Value = CoinsRequired (purchaseValue.GetShieldTimeLevel ());
+				int price = CoinsRequired (purchaseValue.GetShieldTimeLevel ());
 				
-				if (Value == 5000)
+				if (price == 5000)
 						ShieldScoreLabel.text = "";
 				else
-						ShieldScoreLabel.text = Value.ToString ();
+						ShieldScoreLabel.text = price.ToString ();
 		}
 		
 		public void DeductCoinsForShield ()
 		{
-				TAGPOWERUP = "shield";
+				powerUpTag = "shield";
 				RecentCoins = scoreScript.GetCoins ();
 				purchaseValue.DeductCoinsShield (CoinsRequired (purchaseValue.GetShieldTimeLevel ()));
 				ShieldProgressSliderUpdate ();
 				ShowRequiredCoinsForShield ();
 				ShowTotalCoins ();
-				sendFlurrydata (TAGPOWERUP);
+				sendFlurrydata (powerUpTag);
 		}
 		
 		public void ShowTotalCoins ()
 		{
-				int Value = scoreScript.GetCoins ();
-				TotalUserCoins.text = Value.ToString ();
+				TotalUserCoins.text = scoreScript.GetCoins ().ToString ();
 		}
 		public void ShowCoinsOnEnable()
 		{
-				int Value = scoreScript.GetCoins ();
-				TotalUserCoins.text = Value.ToString ();
+				TotalUserCoins.text = scoreScript.GetCoins ().ToString ();
 		}
 		public void MagnetProgressSliderUpdate()
 		{
@@ -294,27 +292,27 @@ public class ShopStoreScript : MonoBehaviour
 		void sendFlurrydata(string tagpowerup)
 		{
 				
-			System.Collections.Generic.Dictionary<string, string> multiShare = new System.Collections.Generic.Dictionary<string, string>();
+			System.Collections.Generic.Dictionary<string, string> eventParameters = new System.Collections.Generic.Dictionary<string, string>();
 				
 
 			if (tagpowerup == "shield") {
-						multiShare.Add ("Shield purchased", purchaseValue.GetShieldTimeLevel().ToString());
-			clickManagerScript.mNerdFlurry.LogEvent("Shield purchased", multiShare, false);
+						eventParameters.Add ("Shield purchased", purchaseValue.GetShieldTimeLevel().ToString());
+			clickManagerScript.mNerdFlurry.LogEvent("Shield purchased", eventParameters, false);
 					} else if (tagpowerup == "Magnet") {
-						multiShare.Add ("Magnet purchased", purchaseValue.GetMagnetTimeLevel().ToString());
-			clickManagerScript.mNerdFlurry.LogEvent("Magnet purchased", multiShare, false);
+						eventParameters.Add ("Magnet purchased", purchaseValue.GetMagnetTimeLevel().ToString());
+			clickManagerScript.mNerdFlurry.LogEvent("Magnet purchased", eventParameters, false);
 					} else if (tagpowerup == "Multiplier") {
-						multiShare.Add ("Multiplier purchased", purchaseValue.GetScoreMultiplierTimeLevel().ToString());
-			clickManagerScript.mNerdFlurry.LogEvent("Multiplier purchased", multiShare, false);
+						eventParameters.Add ("Multiplier purchased", purchaseValue.GetScoreMultiplierTimeLevel().ToString());
+			clickManagerScript.mNerdFlurry.LogEvent("Multiplier purchased", eventParameters, false);
 					} else if (tagpowerup == "Coindoubler") {
-						multiShare.Add ("Coindoubler purchased", purchaseValue.GetCoinDoubleTimeLevel().ToString());
-			clickManagerScript.mNerdFlurry.LogEvent("Coindoubler purchased", multiShare, false);
+						eventParameters.Add ("Coindoubler purchased", purchaseValue.GetCoinDoubleTimeLevel().ToString());
+			clickManagerScript.mNerdFlurry.LogEvent("Coindoubler purchased", eventParameters, false);
 					} else if (tagpowerup == "Boost") {
-						multiShare.Add ("Boost purchased", purchaseValue.GetSprintTimeLevel().ToString());
-			clickManagerScript.mNerdFlurry.LogEvent("Boost purchased", multiShare, false);
+						eventParameters.Add ("Boost purchased", purchaseValue.GetSprintTimeLevel().ToString());
+			clickManagerScript.mNerdFlurry.LogEvent("Boost purchased", eventParameters, false);
 					} else if (tagpowerup == "fb") {
-						multiShare.Add ("fb clicked", "coins saved");
-						clickManagerScript.mNerdFlurry.LogEvent("fb like  purchased", multiShare, false);
+						eventParameters.Add ("fb clicked", "coins saved");
+						clickManagerScript.mNerdFlurry.LogEvent("fb like  purchased", eventParameters, false);
 				}
 				
 				

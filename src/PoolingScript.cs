@@ -16,7 +16,7 @@ public class PoolingScript : MonoBehaviour
 	private HideBannerScript hide;
 	private int countEmptyInterval;
 	public int countPatternInterval;
-	private int powerVal;
+	private int powerUpCount;
 	/// <summary>
 	/// Lane index into _obstaclePos for the last obstacle placed. Power-ups reuse it.
 	/// </summary>
@@ -152,22 +152,22 @@ public class PoolingScript : MonoBehaviour
 	{
 		// While invincible or sprinting, only indexes 1 to 3 can be drawn. Otherwise 0 to 4 can
 		// be.
-		int[] arr1 = new int[3]{ 1, 2, 3 };
-		int[] arr2 = new int[5]{0, 1, 2, 3 , 4};
-		int[] temp =  new int[0];
+		int[] restrictedIdx = new int[3]{ 1, 2, 3 };
+		int[] allIdx = new int[5]{0, 1, 2, 3 , 4};
+		int[] candidateIdx =  new int[0];
 		if( mainScript.playerState == PlayerState.Invincible || mainScript.playerStateTwo == PlayerState.Invincible ||
 		   mainScript.playerState == PlayerState. Sprinter || mainScript.playerStateTwo == PlayerState. Sprinter  )
-		    temp = arr1;
+		    candidateIdx = restrictedIdx;
 		else 
-			temp = arr2;
+			candidateIdx = allIdx;
 		// With every candidate active there is nothing to draw, and the request is dropped.
-		if (Array.TrueForAll(temp, i => _powerUpsPoolArr[i].activeSelf))
+		if (Array.TrueForAll(candidateIdx, i => _powerUpsPoolArr[i].activeSelf))
 			return null;
-		int randomNum =  RandomNumber(temp);
+		int randomNum =  RandomNumber(candidateIdx);
 		// Redraws until the drawn power-up is inactive.
 		while (_powerUpsPoolArr[ randomNum].activeSelf == true )
 		{
-			randomNum = RandomNumber(temp);
+			randomNum = RandomNumber(candidateIdx);
 		}
 		return _powerUpsPoolArr[randomNum];
 	}
@@ -231,11 +231,11 @@ public class PoolingScript : MonoBehaviour
 		}	
 	}
 	
-	public void PlaceObstacleForTutorial(int obstacleIdx , Vector3 pos , bool flag){
+	public void PlaceObstacleForTutorial(int obstacleIdx , Vector3 pos , bool rotate){
 		// Uses a fixed pool slot and skips it if that slot is already active.
 		if(!_obstaclePoolArr[obstacleIdx].activeSelf){
 			_obstaclePoolArr[obstacleIdx].transform.position = pos;
-			if(flag == true){
+			if(rotate == true){
 				_obstaclePoolArr[obstacleIdx].transform.Rotate(0, -90, 0);;
 			}
 			_obstaclePoolArr[obstacleIdx].SetActive(true);
@@ -258,19 +258,19 @@ public class PoolingScript : MonoBehaviour
 	/// </summary>
 	void FetchPreviousIndex(GameObject _gObject)
 	{
-		int tempIdx = 0;
+		int previousIdx = 0;
 		do
 		{
-			tempIdx = _numIdx;
+			previousIdx = _numIdx;
 			_numIdx = UnityEngine.Random.Range(0, 3);
 		}
-		while (_numIdx == tempIdx);
+		while (_numIdx == previousIdx);
 	}
 	
 
 	public void CountPowerUpOccurences()
 	{
-		powerVal++;
+		powerUpCount++;
 
 	}
 	
@@ -278,7 +278,7 @@ public class PoolingScript : MonoBehaviour
 	{
 		get
 		{
-			return powerVal;
+			return powerUpCount;
 		}
 	}
 
@@ -308,16 +308,16 @@ public class PoolingScript : MonoBehaviour
 		}
 	}
 
-	public void CreateTutorialPrefab(Vector3 _pos , bool flag){
+	public void CreateTutorialPrefab(Vector3 _pos , bool rotate){
 		// true turns the prompt 90 degrees about y to match the lane direction.
-		if(flag)
+		if(rotate)
 		Instantiate(tutorialPrefab , _pos , Quaternion.Euler(0 , 90,0));
 		else
 			Instantiate(tutorialPrefab , _pos , Quaternion.identity);
 	}
 
-	public void CreateTutorial2Prefab(Vector3 _pos , bool flag){
-		if(flag)
+	public void CreateTutorial2Prefab(Vector3 _pos , bool rotate){
+		if(rotate)
 			Instantiate(tutorial2Prefab , _pos , Quaternion.Euler(0 , 90,0));
 		else
 			Instantiate(tutorial2Prefab , _pos , Quaternion.identity);
@@ -338,7 +338,6 @@ public class PoolingScript : MonoBehaviour
 	/// </summary>
 	int RandomNumber(int[] arr)
 	{
-		int random = UnityEngine.Random.Range(0,arr.Length);
-		return arr[random];
+		return arr[UnityEngine.Random.Range(0,arr.Length)];
 	}
 }

@@ -10,7 +10,7 @@ public class ScoreHandler : MonoBehaviour {
 
 
 	public int coins = 0;
-	private int multiplier;
+	private int coinMultiplier;
 	private int distMultiplier;
 	public int distance = 0;
 	public TextMesh ScoreLabel;
@@ -34,7 +34,7 @@ public class ScoreHandler : MonoBehaviour {
 	private int rollCount = 0;
 
 	void Start () {
-		multiplier = 1;
+		coinMultiplier = 1;
 		distMultiplier = 1;
 		coins = 0;
 		distance = 0;
@@ -57,14 +57,14 @@ public class ScoreHandler : MonoBehaviour {
 	
 	public void GetLocalScoreData(int _score){
 		//Testing scores against the stored ones
-		bool flag = false;
+		bool placedInFreeSlot = false;
 		for(int i = 0 ; i < 3; i++) {
 			// The score fills the first free slot. Array.Sort(keys, items) keeps each date with
 			// its score.
 			if(highscores[i] == 0){
 				highscores[i] = _score;
 				date[i] = System.DateTime.Now.Date.ToShortDateString();
-				flag = true;
+				placedInFreeSlot = true;
 				break;
 			}
 		}
@@ -72,7 +72,7 @@ public class ScoreHandler : MonoBehaviour {
 		Array.Sort(highscores , date);
 		// With no free slot, index 0 holds the lowest score and is replaced only if beaten. For
 		// example, 250 against [100, 200, 300] gives [200, 250, 300].
-		if(!flag){
+		if(!placedInFreeSlot){
 			if(_score > highscores[0]){
 				highscores[0] = _score;
 				date[0] = System.DateTime.Now.Date.ToShortDateString();
@@ -102,11 +102,11 @@ public class ScoreHandler : MonoBehaviour {
 				distMultiplier =  2 + ( 2 * GetMissionNumber() );
 			}
 			if(mainScript.playerState == PlayerState.CoinDoubler){
-				multiplier = 2;
+				coinMultiplier = 2;
 			}
 			
-			if(mainScript.playerState == 0  ){
-				multiplier = 1;
+			if(mainScript.playerState == PlayerState.Ordinary  ){
+				coinMultiplier = 1;
 				distMultiplier = 1 + GetMissionNumber();
 			}
 			
@@ -119,7 +119,7 @@ public class ScoreHandler : MonoBehaviour {
 	
 	public void CoinsCollected(int values)
 	{
-		coins = coins + (values * multiplier);
+		coins = coins + (values * coinMultiplier);
 	}
 
 	public void CalculateDistance(int values){
@@ -186,11 +186,11 @@ public class ScoreHandler : MonoBehaviour {
 		return PlayerPrefs.GetInt("ME");
 	}
 
-	void SetMission(int charIdx){
+	void SetMission(int missionNum){
 
-		PlayerPrefs.SetInt("MISSION" , charIdx);
+		PlayerPrefs.SetInt("MISSION" , missionNum);
 		// Speed rises 2 per mission. Mission 4 gives 68.
-		mainScript.playerSpeed = 60 + (2 * charIdx);
+		mainScript.playerSpeed = 60 + (2 * missionNum);
 	}
 	
 	public int GetMissionNumber(){
